@@ -1,0 +1,7 @@
+public enum BallonPeakPosition
+{
+	TopLeft,
+	TopRight,
+	BottomLeft,
+	BottomRight,
+}

@@ -1,0 +1,6 @@
+public static class MAUConstants
+{
+	// The UI is laid out for 1920 x 1080
+	public const int REFERENCE_RESOLUTION_WIDTH = 1920;
+	public const int REFERENCE_RESOLUTION_HEIGHT = 1080;
+}

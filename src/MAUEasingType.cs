@@ -1,0 +1,7 @@
+public enum MAUEasingType
+{
+	Linear,
+	EaseIn,
+	EaseOut,
+	EaseInOut,
+}

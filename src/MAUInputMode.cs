@@ -1,0 +1,5 @@
+public enum MAUInputMode
+{
+	MouseAndKeyboard,
+	GamePad,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds the language that selects the script text column.
+/// </summary>
+public class MAULanguageManager
+{
+	public string CurrentLanguage { get; set; }
+}

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The game's world: incidents, script texts, input mode and the UI controller.
+/// </summary>
+public class MAUWorld : MonoBehaviour
+{
+	public static MAUWorld Instance { get; private set; }
+
+	public UIController UIController;
+	public MAUInputMode InputMode;
+	// Input is ignored while true
+	public bool LockInput;
+
+	private Dictionary<string, MAUIncident> incidents = new Dictionary<string, MAUIncident>();
+
+	public MAULanguageManager LanguageManager { get; private set; }
+	public MAUScript Script { get; private set; }
+
+	private void Awake()
+	{
+		Instance = this;
+		Script = MAUScript.Load(Resources.Load<TextAsset>("Script").text);
+		LanguageManager = new MAULanguageManager { CurrentLanguage = Script.Languages[0] };
+
+		// One incident a line: its name, then its states, the first being the initial one
+		foreach (string line in Resources.Load<TextAsset>("Incidents").text.Split('\n'))
+		{
+			string[] parts = line.Trim().Split('\t');
+			if (parts[0] != string.Empty && !parts[0].StartsWith("#"))
+			{
+				new MAUIncident(parts[0], parts.Skip(1).ToList());
+			}
+		}
+	}
+
+	public void RegisterIncident(MAUIncident incident)
+	{
+		incidents[incident.Name] = incident;
+	}
+
+	public void UnregisterIncident(string name)
+	{
+		incidents.Remove(name);
+	}
+
+	public bool HasIncident(string name)
+	{
+		return incidents.ContainsKey(name);
+	}
+
+	public MAUIncident GetIncident(string name)
+	{
+		return incidents.TryGetValue(name, out MAUIncident incident) ? incident : null;
+	}
+}
