@@ -17,6 +17,8 @@ public static class GameHost
 		worldObject.SetActive(false);
 		MAUWorld world = worldObject.AddComponent<MAUWorld>();
 		world.UIController = worldObject.AddComponent<UIController>();
+		world.SoundController = worldObject.AddComponent<MAUSoundController>();
+		worldObject.AddComponent<MAUSavedGamesManager>();
 		world.UIController.languageFonts["English"] = new Font("LiberationSans");
 		world.UIController.languageFonts["Spanish"] = new Font("LiberationSerif");
 		worldObject.SetActive(true);
@@ -26,10 +28,11 @@ public static class GameHost
 	/// <summary>
 	/// Adds a component to a new object, sets its fields, then wakes it as a scene load would.
 	/// </summary>
-	public static T Build<T>(string name, System.Action<T> configure = null) where T : Component
+	public static T Build<T>(string name, System.Action<T> configure = null, Transform parent = null) where T : Component
 	{
 		GameObject gameObject = new GameObject(name);
 		gameObject.SetActive(false);
+		gameObject.transform.SetParent(parent);
 		T component = gameObject.AddComponent<T>();
 		configure?.Invoke(component);
 		gameObject.SetActive(true);

@@ -297,6 +297,7 @@ public class MAUChannelMusic : MAUChannel
 			// Restore.
 			if(!loadSoundData.suspended)
 			{
+				currentFragmentIndex = loadSoundData.fragmentIndex;
 				switch(loadSoundData.channelState)
 				{
 				case MAUChannel.MAUChannelState.Playing:

@@ -37,4 +37,38 @@ public static class MAUSL
 	{
 		Cursor.visible = false;
 	}
+
+	public static void PlaySound(MAUSoundType type, string channelName, bool loop, float time)
+	{
+		MAUChannel channel = MAUWorld.Instance.SoundController.GetChannel(type, channelName);
+		channel.AudioSource.loop = loop;
+		channel.Play(time);
+	}
+
+	public static MAUChannel PlaySoundOnce(MAUSoundType type, string clipName, bool loop, float time, float volume)
+	{
+		return PlaySoundOnce(null, type, clipName, loop, time, volume);
+	}
+
+	/// <summary>
+	/// Plays the clip on the given channel, or on a free one of the type; a volume of -1 keeps the
+	/// channel's.
+	/// </summary>
+	public static MAUChannel PlaySoundOnce(MAUChannel channel, MAUSoundType type, string clipName, bool loop, float time, float volume)
+	{
+		if (channel == null)
+		{
+			channel = MAUWorld.Instance.SoundController.GetFreeChannel(type);
+		}
+		channel.AudioSource.clip = Resources.Load<AudioClip>("Sounds/" + clipName);
+		channel.AudioSource.loop = loop;
+		channel.AudioSource.volume = volume < 0.0f ? channel.volume : volume;
+		channel.Play(time);
+		return channel;
+	}
+
+	public static void FadeSound(MAUSoundType type, string channelName, float volume, float time)
+	{
+		MAUWorld.Instance.SoundController.GetChannel(type, channelName).FadeTo(volume, time);
+	}
 }

@@ -10,6 +10,7 @@ public class MAUWorld : MonoBehaviour
 	public static MAUWorld Instance { get; private set; }
 
 	public UIController UIController;
+	public MAUSoundController SoundController;
 	public MAUInputMode InputMode;
 	// Input is ignored while true
 	public bool LockInput;
@@ -22,6 +23,7 @@ public class MAUWorld : MonoBehaviour
 	private void Awake()
 	{
 		Instance = this;
+		DontDestroyOnLoad(gameObject);
 		Script = MAUScript.Load(Resources.Load<TextAsset>("Script").text);
 		LanguageManager = new MAULanguageManager { CurrentLanguage = Script.Languages[0] };
 
@@ -50,6 +52,8 @@ public class MAUWorld : MonoBehaviour
 	{
 		return incidents.ContainsKey(name);
 	}
+
+	public IEnumerable<MAUIncident> Incidents => incidents.Values;
 
 	public MAUIncident GetIncident(string name)
 	{

@@ -23,6 +23,11 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) => o != null;
 
+		public static void DontDestroyOnLoad(Object target)
+		{
+			((target as Component)?.gameObject ?? (GameObject) target).keptOnLoad = true;
+		}
+
 		public static void Destroy(Object obj)
 		{
 			if (obj == null)
@@ -61,6 +66,7 @@ namespace UnityEngine
 	{
 		internal List<Component> components = new List<Component>();
 		bool active = true;
+		internal bool keptOnLoad;
 
 		public Transform transform { get; private set; }
 

@@ -18,6 +18,29 @@ namespace UnityEngine
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
 	}
 
+	public static class Random
+	{
+		static System.Random random = new System.Random();
+
+		public static void InitState(int seed)
+		{
+			random = new System.Random(seed);
+		}
+
+		public static float value => (float) random.NextDouble();
+
+		public static float Range(float min, float max) => min + value * (max - min);
+
+		// The upper bound is excluded, as in the engine
+		public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
+	}
+
+	public static class Application
+	{
+		// The host's part may point it at another folder
+		public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
+	}
+
 	public static class Cursor
 	{
 		public static bool visible { get; set; } = true;
@@ -50,6 +73,11 @@ namespace UnityEngine
 			{
 				string file = Path.Combine(Root, path + ".txt");
 				return File.Exists(file) ? (T) (Object) new TextAsset { name = name, text = File.ReadAllText(file) } : null;
+			}
+			if (typeof(T) == typeof(AudioClip))
+			{
+				string file = Path.Combine(Root, path + ".wav");
+				return File.Exists(file) ? (T) (Object) AudioClip.FromWav(name, file) : null;
 			}
 			throw new NotSupportedException("Resources.Load<" + typeof(T).Name + ">");
 		}

@@ -1,0 +1,7 @@
+public enum MAUSoundType
+{
+	Music,
+	FX,
+	Voice,
+	Ambience,
+}
