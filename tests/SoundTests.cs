@@ -242,8 +242,10 @@ public class SoundTests
 		Run(0.1f);
 		Assert.Contains(Playing().Single().AudioSource.clip.name, fsm.m_soundNames);
 		Run(1.8f);
-		Assert.Empty(Playing());
-		Run(1.3f);
+		float waited = 1.9f;
+		for (; Playing().Length == 0 && waited < 4; waited += 0.1f)
+			Run(0.1f);
+		Assert.InRange(waited, 2, 3.3f);
 		MAUChannel channel = Playing().Single();
 		animator.Play("Idle");
 		Run(0.3f);
