@@ -6,4 +6,13 @@ using System.Collections.Generic;
 public static class MAUInfoMsg
 {
 	public static Dictionary<string, Dictionary<string, MAUScriptRow>> infoMsgRows = new Dictionary<string, Dictionary<string, MAUScriptRow>>();
+
+	/// <summary>
+	/// Shows the message's text for the input mode in the message box.
+	/// </summary>
+	public static void ShowMessage(string key, MAUDialogCanvasInfo.InfoType type, System.Action onAccept, System.Action onCancel)
+	{
+		string text = infoMsgRows[key][MAUWorld.Instance.InputMode.ToString()].GetTranslatedText(string.Empty);
+		MAUWorld.Instance.UIController.dialogCanvasInfo.Show(text, type, onAccept, onCancel);
+	}
 }

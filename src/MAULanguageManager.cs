@@ -4,4 +4,6 @@
 public class MAULanguageManager
 {
 	public string CurrentLanguage { get; set; }
+
+	public MAULanguage CurrentLanguageEnum => System.Enum.Parse<MAULanguage>(CurrentLanguage);
 }

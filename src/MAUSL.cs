@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -70,5 +72,26 @@ public static class MAUSL
 	public static void FadeSound(MAUSoundType type, string channelName, float volume, float time)
 	{
 		MAUWorld.Instance.SoundController.GetChannel(type, channelName).FadeTo(volume, time);
+	}
+
+	/// <summary>
+	/// Plays a video over the whole screen and ends when it has played; its length comes from its
+	/// placeholder in Resources/Videos.
+	/// </summary>
+	public static IEnumerator ShowVideoFullScreen_Coroutine(string videoName, bool shownImmediately, string arg3 = "", string arg4 = "", string arg5 = "")
+	{
+		float length = float.Parse(Resources.Load<TextAsset>("Videos/" + videoName).text, CultureInfo.InvariantCulture);
+		MAUWorld.Instance.UIController.FullScreenVideo = videoName;
+		yield return new WaitForSeconds(length);
+		MAUWorld.Instance.UIController.FullScreenVideo = null;
+	}
+
+	public static IEnumerator CloseAllViewports_Coroutine()
+	{
+		while (MAUViewportManager.Instance.HasViewportsOpened)
+		{
+			MAUViewportManager.Instance.Close(MAUViewportManager.Instance.CurrentViewport);
+			yield return null;
+		}
 	}
 }

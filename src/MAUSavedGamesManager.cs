@@ -12,10 +12,23 @@ public class MAUSavedGamesManager : MonoBehaviour
 	public static MAUSavedGamesManager Instance { get; private set; }
 
 	private static string AutoSavePath => Path.Combine(Application.persistentDataPath, "autosave.txt");
+	private static string ConfigPath => Path.Combine(Application.persistentDataPath, "config.txt");
+
+	public MAUConfig config = new MAUConfig();
 
 	private void Awake()
 	{
 		Instance = this;
+		if (File.Exists(ConfigPath))
+		{
+			config.graphicQuality = File.ReadAllText(ConfigPath).Trim();
+		}
+	}
+
+	public void SaveConfig()
+	{
+		Directory.CreateDirectory(Application.persistentDataPath);
+		File.WriteAllText(ConfigPath, config.graphicQuality);
 	}
 
 	/// <summary>

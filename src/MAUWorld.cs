@@ -1,6 +1,8 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The game's world: incidents, script texts, input mode and the UI controller.
@@ -11,6 +13,7 @@ public class MAUWorld : MonoBehaviour
 
 	public UIController UIController;
 	public MAUSoundController SoundController;
+	public MAUVeil Veil;
 	public MAUInputMode InputMode;
 	// Input is ignored while true
 	public bool LockInput;
@@ -36,6 +39,30 @@ public class MAUWorld : MonoBehaviour
 				new MAUIncident(parts[0], parts.Skip(1).ToList());
 			}
 		}
+	}
+
+	/// <summary>
+	/// Takes the veil off the screen after the time.
+	/// </summary>
+	public void HideVeil(float time, bool unused = false)
+	{
+		StartCoroutine(HideVeilCoroutine(time));
+	}
+
+	private IEnumerator HideVeilCoroutine(float time)
+	{
+		yield return new WaitForSeconds(time);
+		Veil.gameObject.SetActive(false);
+	}
+
+	public void ShowVeil()
+	{
+		Veil.gameObject.SetActive(true);
+	}
+
+	public void GoToKickStart()
+	{
+		SceneManager.LoadScene("KickStart");
 	}
 
 	public void RegisterIncident(MAUIncident incident)

@@ -164,6 +164,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			Input.NextFrame();
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
 				if (Running(mb) && !mb.started)

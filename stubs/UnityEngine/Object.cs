@@ -157,6 +157,10 @@ namespace UnityEngine
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
+
+		// This object's and its active children's, depth first
+		public T[] GetComponentsInChildren<T>() => gameObject.components.OfType<T>()
+			.Concat(transform.children.Where(c => c.gameObject.activeSelf).SelectMany(c => c.GetComponentsInChildren<T>())).ToArray();
 	}
 
 	public class Behaviour : Component

@@ -35,8 +35,62 @@ namespace UnityEngine
 		public static int Range(int min, int max) => max > min ? random.Next(min, max) : min;
 	}
 
+	public enum TextAlignment { Left, Center, Right }
+	public enum TextAnchor { MiddleLeft, MiddleCenter, MiddleRight }
+	public enum FontStyle { Normal }
+	public enum HorizontalWrapMode { Wrap }
+	public enum VerticalWrapMode { Truncate }
+
+	public class Material : Object
+	{
+	}
+
+	public class Sprite : Object
+	{
+		public Rect rect { get; internal set; }
+
+		// Reads the size from a PNG file's header
+		internal static Sprite FromPng(string name, string file)
+		{
+			byte[] header = new byte[24];
+			using (FileStream stream = File.OpenRead(file))
+				stream.ReadExactly(header);
+			int width = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(header.AsSpan(16));
+			int height = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(header.AsSpan(20));
+			return new Sprite { name = name, rect = new Rect(0, 0, width, height) };
+		}
+	}
+
+	/// <summary>
+	/// The host's part presses keys with PressAnyKey: anyKeyDown holds for the next frame.
+	/// </summary>
+	public static class Input
+	{
+		static bool pressed;
+
+		public static bool anyKeyDown { get; private set; }
+
+		public static void PressAnyKey()
+		{
+			pressed = true;
+		}
+
+		internal static void NextFrame()
+		{
+			anyKeyDown = pressed;
+			pressed = false;
+		}
+	}
+
 	public static class Application
 	{
+		public static event Action quitting;
+
+		public static void Quit()
+		{
+			quitting?.Invoke();
+		}
+
 		// The host's part may point it at another folder
 		public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
 	}
@@ -78,6 +132,11 @@ namespace UnityEngine
 			{
 				string file = Path.Combine(Root, path + ".wav");
 				return File.Exists(file) ? (T) (Object) AudioClip.FromWav(name, file) : null;
+			}
+			if (typeof(T) == typeof(Sprite))
+			{
+				string file = Path.Combine(Root, path + ".png");
+				return File.Exists(file) ? (T) (Object) Sprite.FromPng(name, file) : null;
 			}
 			throw new NotSupportedException("Resources.Load<" + typeof(T).Name + ">");
 		}

@@ -1,0 +1,11 @@
+public enum MAUGamePadButton
+{
+	LT,
+	RT,
+	Accept,
+	Cancel,
+	DPadLeft,
+	DPadRight,
+	ViewCharacter,
+	ChangeCharacter,
+}

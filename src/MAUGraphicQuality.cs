@@ -1,0 +1,6 @@
+public enum MAUGraphicQuality
+{
+	Medium,
+	High,
+	VeryHigh,
+}

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the viewports that are open, the last opened being the current one.
+/// </summary>
+public class MAUViewportManager : MonoBehaviour
+{
+	public static MAUViewportManager Instance { get; private set; }
+
+	private List<MAUViewport3D> opened = new List<MAUViewport3D>();
+
+	public MAUViewport3D CurrentViewport => opened.LastOrDefault();
+
+	public bool HasViewportsOpened => opened.Count > 0;
+
+	private void Awake()
+	{
+		Instance = this;
+	}
+
+	public void Open(MAUViewport3D viewport)
+	{
+		opened.Add(viewport);
+		viewport.gameObject.SetActive(true);
+	}
+
+	public void Close(MAUViewport3D viewport)
+	{
+		opened.Remove(viewport);
+		viewport.gameObject.SetActive(false);
+		MAUMessaging.Send(GameEvent.ViewportCloseAnimationEnds, viewport);
+	}
+}
