@@ -26,6 +26,8 @@ public static class GameHost
 		worldObject.AddComponent<MAUSavedGamesManager>();
 		worldObject.AddComponent<MAUFloatingTextManager>();
 		worldObject.AddComponent<MAUViewportManager>();
+		worldObject.AddComponent<MAUDialogManager>();
+		ui.Cursor = worldObject.AddComponent<MAUCursor>();
 		worldObject.SetActive(true);
 
 		Transform root = worldObject.transform;

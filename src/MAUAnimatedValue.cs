@@ -21,9 +21,24 @@ public abstract class MAUAnimatedValue<T>
 		startTime = Time.time;
 	}
 
-	public bool IsDone => Time.time - startTime >= time;
+	/// <summary>
+	/// True once the value has been read at its end, so that the last read gives the target.
+	/// </summary>
+	public bool IsDone { get; private set; }
 
-	public T Value => IsDone ? to : Lerp(from, to, Ease((Time.time - startTime) / time));
+	public T Value
+	{
+		get
+		{
+			float elapsed = Time.time - startTime;
+			if (elapsed >= time)
+			{
+				IsDone = true;
+				return to;
+			}
+			return Lerp(from, to, Ease(elapsed / time));
+		}
+	}
 
 	protected abstract T Lerp(T a, T b, float t);
 

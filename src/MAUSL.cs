@@ -30,6 +30,11 @@ public static class MAUSL
 		CursorShow();
 	}
 
+	public static void GoToNextDialogRow()
+	{
+		MAUDialogManager.Instance.GoToNextDialogRow();
+	}
+
 	public static void CursorShow()
 	{
 		Cursor.visible = true;

@@ -78,7 +78,7 @@ public class MAUStoryBoardElement : MonoBehaviour, IPointerEnterHandler, IPointe
 		}
 
 		// Activate cursor close effect when cursor is on storyboard element
-		if (MAUWorld.Instance.InputMode == MAUWorld.MAUInputMode.mouse && storyBoard.selectedElement == this && !backingToGrid) {
+		if (MAUWorld.Instance.InputMode == MAUInputMode.MouseAndKeyboard && storyBoard.selectedElement == this && !backingToGrid) {
 			Vector3 mousePosition = MAUResolutionManager.GetMousePositionFromTopLeftUsingReferenceResolution();
 			mousePosition.y += (MAUResolutionManager.TopSpace*2);
 			Rect mouseRect = CalculateMouseRect();

@@ -9,6 +9,7 @@ public class UIController : MonoBehaviour
 	public MAUDialogCanvasInfo dialogCanvasInfo;
 	public MAUMenuWindowManager MenuWindowManager;
 	public Image m_pauseGraph;
+	public MAUCursor Cursor;
 
 	// The full-screen video that is playing, if any
 	public string FullScreenVideo { get; set; }

@@ -70,6 +70,9 @@ namespace UnityEngine
 
 		public static bool anyKeyDown { get; private set; }
 
+		// Screen pixels from the bottom left, set by the host's part
+		public static Vector3 mousePosition { get; set; }
+
 		public static void PressAnyKey()
 		{
 			pressed = true;
@@ -80,6 +83,12 @@ namespace UnityEngine
 			anyKeyDown = pressed;
 			pressed = false;
 		}
+	}
+
+	public static class Screen
+	{
+		public static int width { get; set; } = 1920;
+		public static int height { get; set; } = 1080;
 	}
 
 	public static class Application

@@ -94,4 +94,19 @@ namespace UnityEngine.EventSystems
 	{
 		void OnPointerDown(PointerEventData eventData);
 	}
+
+	public interface IPointerEnterHandler
+	{
+		void OnPointerEnter(PointerEventData eventData);
+	}
+
+	public interface IPointerExitHandler
+	{
+		void OnPointerExit(PointerEventData eventData);
+	}
+
+	public interface IPointerClickHandler
+	{
+		void OnPointerClick(PointerEventData eventData);
+	}
 }
