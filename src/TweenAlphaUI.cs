@@ -1,28 +1,19 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class TweenAlphaUI : Tweener
+public class TweenAlphaUI : Tweener<float>
 {
-	private float from;
-	private float to;
+	public static Tweener Begin(GameObject gameObject, float duration, float alpha) => Begin<TweenAlphaUI, float>(gameObject, duration, alpha);
 
-	public static Tweener Begin(GameObject gameObject, float duration, float alpha)
+	protected internal override float Current
 	{
-		TweenAlphaUI tween = Begin<TweenAlphaUI>(gameObject, duration);
-		tween.to = alpha;
-		return tween.Play<TweenAlphaUI>();
+		get { return GetComponent<Graphic>().color.a; }
+		set
+		{
+			Graphic graphic = GetComponent<Graphic>();
+			graphic.color = new Color(graphic.color.r, graphic.color.g, graphic.color.b, value);
+		}
 	}
 
-	protected override void Capture()
-	{
-		from = GetComponent<Graphic>().color.a;
-	}
-
-	protected override void Apply(float factor)
-	{
-		Graphic graphic = GetComponent<Graphic>();
-		Color color = graphic.color;
-		color.a = from + (to - from) * factor;
-		graphic.color = color;
-	}
+	protected override float Lerp(float a, float b, float factor) => a + (b - a) * factor;
 }

@@ -1,25 +1,15 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class TweenColorUIText : Tweener
+public class TweenColorUIText : Tweener<Color>
 {
-	private Color from;
-	private Color to;
+	public static Tweener Begin(GameObject gameObject, float duration, Color color) => Begin<TweenColorUIText, Color>(gameObject, duration, color);
 
-	public static Tweener Begin(GameObject gameObject, float duration, Color color)
+	protected internal override Color Current
 	{
-		TweenColorUIText tween = Begin<TweenColorUIText>(gameObject, duration);
-		tween.to = color;
-		return tween.Play<TweenColorUIText>();
+		get { return GetComponent<Text>().color; }
+		set { GetComponent<Text>().color = value; }
 	}
 
-	protected override void Capture()
-	{
-		from = GetComponent<Text>().color;
-	}
-
-	protected override void Apply(float factor)
-	{
-		GetComponent<Text>().color = from + (to - from) * factor;
-	}
+	protected override Color Lerp(Color a, Color b, float factor) => a + (b - a) * factor;
 }

@@ -1,24 +1,14 @@
 using UnityEngine;
 
-public class TweenEndColorUIGradient : Tweener
+public class TweenEndColorUIGradient : Tweener<Color>
 {
-	private Color from;
-	private Color to;
+	public static Tweener Begin(GameObject gameObject, float duration, Color color) => Begin<TweenEndColorUIGradient, Color>(gameObject, duration, color);
 
-	public static Tweener Begin(GameObject gameObject, float duration, Color color)
+	protected internal override Color Current
 	{
-		TweenEndColorUIGradient tween = Begin<TweenEndColorUIGradient>(gameObject, duration);
-		tween.to = color;
-		return tween.Play<TweenEndColorUIGradient>();
+		get { return GetComponent<MAUUIGradient>().EndColor; }
+		set { GetComponent<MAUUIGradient>().EndColor = value; }
 	}
 
-	protected override void Capture()
-	{
-		from = GetComponent<MAUUIGradient>().EndColor;
-	}
-
-	protected override void Apply(float factor)
-	{
-		GetComponent<MAUUIGradient>().EndColor = from + (to - from) * factor;
-	}
+	protected override Color Lerp(Color a, Color b, float factor) => a + (b - a) * factor;
 }

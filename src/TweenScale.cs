@@ -1,24 +1,14 @@
 using UnityEngine;
 
-public class TweenScale : Tweener
+public class TweenScale : Tweener<Vector3>
 {
-	private Vector3 from;
-	private Vector3 to;
+	public static Tweener Begin(GameObject gameObject, float duration, Vector3 scale) => Begin<TweenScale, Vector3>(gameObject, duration, scale);
 
-	public static Tweener Begin(GameObject gameObject, float duration, Vector3 scale)
+	protected internal override Vector3 Current
 	{
-		TweenScale tween = Begin<TweenScale>(gameObject, duration);
-		tween.to = scale;
-		return tween.Play<TweenScale>();
+		get { return transform.localScale; }
+		set { transform.localScale = value; }
 	}
 
-	protected override void Capture()
-	{
-		from = transform.localScale;
-	}
-
-	protected override void Apply(float factor)
-	{
-		transform.localScale = from + (to - from) * factor;
-	}
+	protected override Vector3 Lerp(Vector3 a, Vector3 b, float factor) => a + (b - a) * factor;
 }

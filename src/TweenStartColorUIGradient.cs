@@ -1,24 +1,14 @@
 using UnityEngine;
 
-public class TweenStartColorUIGradient : Tweener
+public class TweenStartColorUIGradient : Tweener<Color>
 {
-	private Color from;
-	private Color to;
+	public static Tweener Begin(GameObject gameObject, float duration, Color color) => Begin<TweenStartColorUIGradient, Color>(gameObject, duration, color);
 
-	public static Tweener Begin(GameObject gameObject, float duration, Color color)
+	protected internal override Color Current
 	{
-		TweenStartColorUIGradient tween = Begin<TweenStartColorUIGradient>(gameObject, duration);
-		tween.to = color;
-		return tween.Play<TweenStartColorUIGradient>();
+		get { return GetComponent<MAUUIGradient>().StartColor; }
+		set { GetComponent<MAUUIGradient>().StartColor = value; }
 	}
 
-	protected override void Capture()
-	{
-		from = GetComponent<MAUUIGradient>().StartColor;
-	}
-
-	protected override void Apply(float factor)
-	{
-		GetComponent<MAUUIGradient>().StartColor = from + (to - from) * factor;
-	}
+	protected override Color Lerp(Color a, Color b, float factor) => a + (b - a) * factor;
 }

@@ -8,25 +8,21 @@ public abstract class Tweener : MonoBehaviour
 	private float duration;
 	private float elapsed;
 
-	protected static T Begin<T>(GameObject gameObject, float duration) where T : Tweener
+	// Starts from the current value; duration 0 sets the target at once
+	protected static Tweener Begin<T, TValue>(GameObject gameObject, float duration, TValue to) where T : Tweener<TValue>
 	{
 		T tween = gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
 		tween.duration = duration;
 		tween.elapsed = 0.0f;
 		tween.enabled = true;
-		tween.Capture();
-		return tween;
-	}
-
-	// Duration 0 sets the value at once
-	protected T Play<T>() where T : Tweener
-	{
+		tween.from = tween.Current;
+		tween.to = to;
 		if (duration <= 0.0f)
 		{
-			Apply(1.0f);
-			enabled = false;
+			tween.Apply(1.0f);
+			tween.enabled = false;
 		}
-		return (T) this;
+		return tween;
 	}
 
 	private void Update()
@@ -39,8 +35,20 @@ public abstract class Tweener : MonoBehaviour
 		}
 	}
 
-	// Takes the current value as the start
-	protected abstract void Capture();
-
 	protected abstract void Apply(float factor);
+}
+
+public abstract class Tweener<TValue> : Tweener
+{
+	internal TValue from;
+	internal TValue to;
+
+	protected internal abstract TValue Current { get; set; }
+
+	protected abstract TValue Lerp(TValue a, TValue b, float factor);
+
+	protected override void Apply(float factor)
+	{
+		Current = Lerp(from, to, factor);
+	}
 }
