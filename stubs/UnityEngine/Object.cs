@@ -156,8 +156,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
 		// This object's and its active children's, depth first
 		public T[] GetComponentsInChildren<T>() => gameObject.components.OfType<T>()
 			.Concat(transform.children.Where(c => c.gameObject.activeSelf).SelectMany(c => c.GetComponentsInChildren<T>())).ToArray();
@@ -223,9 +221,6 @@ namespace UnityEngine
 			list.Remove(this);
 			list.Insert(Math.Clamp(index, 0, list.Count), this);
 		}
-
-		// Searches the direct children by name
-		public Transform FindChild(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
 
 		internal virtual void CopyFrom(Transform other)
 		{

@@ -127,6 +127,5 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
-		public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
 	}
 }
