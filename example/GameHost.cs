@@ -10,8 +10,8 @@ public static class GameHost
 
 	/// <summary>
 	/// Starts a new run with the world and what it keeps across scenes: the UI controller and a
-	/// font for each language, the sound controller, saved games, the veil, the message box, the
-	/// floating texts, the viewports and the menu windows.
+	/// font for each language, the sound controller, saved games, the input reader, the veil, the
+	/// message box, the floating texts, the viewports, the menu windows and the inventory bar.
 	/// </summary>
 	public static MAUWorld BuildWorld()
 	{
@@ -28,6 +28,9 @@ public static class GameHost
 		worldObject.AddComponent<MAUViewportManager>();
 		worldObject.AddComponent<MAUDialogManager>();
 		ui.Cursor = worldObject.AddComponent<MAUCursor>();
+		worldObject.AddComponent<MAUButtonsMapping>();
+		worldObject.AddComponent<MAUHotspotManager>();
+		MAUInventoryManager inventories = worldObject.AddComponent<MAUInventoryManager>();
 		worldObject.SetActive(true);
 
 		Transform root = worldObject.transform;
@@ -58,7 +61,62 @@ public static class GameHost
 		{
 			window.gameObject.SetActive(false);
 		}
+
+		world.InventoryViewer = Build<MAUInventoryViewer>("InventoryViewer", null, root);
+		world.PlayerViewports = new[] { Build<MAUViewport3D>("PlayerViewport1", null, root) };
+		world.PlayerViewports[0].gameObject.SetActive(false);
+		ui.GamePadUI = Build<MAUGamePadUI>("GamePadUI", g => g.MiniA = Build<MAUGamePadIcon>("MiniA", null, g.transform), root);
+		ui.godDialogCanvas = Build<MAUDialogCanvas>("GodDialogCanvas", d => d.imageBalloon = Build<Image>("Balloon", null, d.transform), root);
+		ui.ViewportUI = Build<MAUViewportUI>("ViewportUI", v =>
+		{
+			v.HotspotsController = Build<MAUHotspotsController>("Hotspots", null, v.transform);
+			v.ViewportButtonsController = Build<MAUViewportButtonsController>("ViewportButtons", null, v.transform);
+			v.ViewportButtonsControllerClose = Build<MAUViewportButtonsController>("ViewportButtonClose", null, v.transform);
+		}, root);
+		inventories.inventories = new[] { BuildInventory(root) };
+		Resources.Register("UI/InventoryItem", () => new GameObject("InventoryItem", typeof(Image), typeof(MAUInventoryItem)));
 		return world;
+	}
+
+	/// <summary>
+	/// The bar: 5 item slots of 168 px and their 12 px margins, the player's button, then 5 info
+	/// item slots.
+	/// </summary>
+	static MAUInventory BuildInventory(Transform root)
+	{
+		return Build<MAUInventory>("Inventory", i =>
+		{
+			i.gameObject.AddComponent<MAUGamepadContinuousDisplacement>();
+			((RectTransform) i.transform).sizeDelta = new Vector2(1920, 200);
+			i.inventoryScrollRect = BuildItemsRow("ItemsScroll", 0, i.transform);
+			i.m_ItemsScroll = (RectTransform) i.inventoryScrollRect.transform;
+			i.m_ItemsScrollContent = i.inventoryScrollRect.content.gameObject;
+			i.Players = Build<MAUInventoryPlayers>("Players", p =>
+			{
+				p.inventory = i;
+				p.buttons = new[] { Build<Image>("Player1", null, p.transform) };
+				((RectTransform) p.transform).sizeDelta = new Vector2(192, 200);
+				p.transform.localPosition = new Vector3(864, 0, 0);
+			}, i.transform);
+			i.PlayersRect = (RectTransform) i.Players.transform;
+			i.infoItemsScrollRect = BuildItemsRow("InfoItemsScroll", 1056, i.transform);
+			i.m_InfoItemsScroll = (RectTransform) i.infoItemsScrollRect.transform;
+			i.m_InfoItemsScrollContent = i.infoItemsScrollRect.content.gameObject;
+			i.eventsWall = Build<Image>("EventsWall", null, i.transform).gameObject;
+			i.eventsWall.SetActive(false);
+		}, root);
+	}
+
+	static MAUScrollRect BuildItemsRow(string name, float x, Transform parent)
+	{
+		return Build<MAUScrollRect>(name, s =>
+		{
+			((RectTransform) s.transform).sizeDelta = new Vector2(864, 168);
+			s.transform.localPosition = new Vector3(x, 0, 0);
+			s.content = new GameObject(name + "Content", typeof(RectTransform)).transform as RectTransform;
+			s.content.SetParent(s.transform);
+			s.content.sizeDelta = new Vector2(24, 168);
+		}, parent);
 	}
 
 	/// <summary>
@@ -66,7 +124,7 @@ public static class GameHost
 	/// </summary>
 	public static T Build<T>(string name, System.Action<T> configure = null, Transform parent = null) where T : Component
 	{
-		GameObject gameObject = new GameObject(name);
+		GameObject gameObject = new GameObject(name, typeof(RectTransform));
 		gameObject.SetActive(false);
 		gameObject.transform.SetParent(parent);
 		T component = gameObject.AddComponent<T>();

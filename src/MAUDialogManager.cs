@@ -13,6 +13,13 @@ public class MAUDialogManager : MonoBehaviour
 
 	public MAUScriptRow CurrentRow { get; private set; }
 
+	public bool IsWorking => CurrentRow != null;
+
+	public bool IsShowingDialog => CurrentRow != null;
+
+	// A conversation: a dialog with rows still to come after the one shown
+	public bool IsShowingConversation => CurrentRow != null && rows.Count > 0;
+
 	private void Awake()
 	{
 		Instance = this;

@@ -39,10 +39,8 @@ public class MAUMenuWindowManager : MonoBehaviour
 		MAUMessaging.RemoveListener(GameEvent.GamepadButtonPressed, OnGamepadButtonPressed);
 	}
 
-	public bool IsShowing(Window window)
-	{
-		return current == window;
-	}
+	// Whether a window is shown
+	public bool IsShowing => current != null;
 
 	public void Show(Window window)
 	{

@@ -14,6 +14,14 @@ public static class MAUResolutionManager
 
 	public static float ExtraBottomSpace => ExtraHeight - TopSpace;
 
+	public static AspectRatio aspectRatio => (float) Screen.width / Screen.height < 1.5f ? AspectRatio._4_3 : AspectRatio._16_9;
+
+	// From the bottom left of the reference area
+	public static Vector3 GetMousePositionUsingReferenceResolution()
+	{
+		return new Vector3(Input.mousePosition.x / Scale, Input.mousePosition.y / Scale - ExtraBottomSpace, 0.0f);
+	}
+
 	public static Vector3 GetMousePositionFromTopLeftUsingReferenceResolution()
 	{
 		return new Vector3(Input.mousePosition.x / Scale, (Screen.height - Input.mousePosition.y) / Scale, 0.0f);

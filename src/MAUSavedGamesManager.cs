@@ -15,6 +15,7 @@ public class MAUSavedGamesManager : MonoBehaviour
 	private static string ConfigPath => Path.Combine(Application.persistentDataPath, "config.txt");
 
 	public MAUConfig config = new MAUConfig();
+	public MAUSavedGameSlot currentSlot = new MAUSavedGameSlot();
 
 	private void Awake()
 	{

@@ -17,6 +17,13 @@ public class MAUWorld : MonoBehaviour
 	public MAUInputMode InputMode;
 	// Input is ignored while true
 	public bool LockInput;
+	// The number of the player in control, from 1
+	public int CurrentPlayerControl = 1;
+	// Each player's own viewport, by number from 1
+	public MAUViewport3D[] PlayerViewports;
+	public MAUInventoryViewer InventoryViewer;
+	// The item chosen to use with a hotspot
+	public MAUInventoryItem CurrentInventoryItem;
 
 	private Dictionary<string, MAUIncident> incidents = new Dictionary<string, MAUIncident>();
 
@@ -53,6 +60,11 @@ public class MAUWorld : MonoBehaviour
 	{
 		yield return new WaitForSeconds(time);
 		Veil.gameObject.SetActive(false);
+	}
+
+	public void OpenPlayerViewport(int player)
+	{
+		MAUViewportManager.Instance.Open(PlayerViewports[player - 1]);
 	}
 
 	public void ShowVeil()

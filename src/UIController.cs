@@ -10,6 +10,12 @@ public class UIController : MonoBehaviour
 	public MAUMenuWindowManager MenuWindowManager;
 	public Image m_pauseGraph;
 	public MAUCursor Cursor;
+	public MAUGamePadUI GamePadUI;
+	public MAUDialogCanvas godDialogCanvas;
+	public MAUViewportUI ViewportUI;
+	public MAUStoryBoard StoryBoard;
+
+	public bool IsStoryBoardOpened => StoryBoard != null && StoryBoard.gameObject.activeInHierarchy;
 
 	// The full-screen video that is playing, if any
 	public string FullScreenVideo { get; set; }

@@ -58,7 +58,7 @@ public class MenuTests
 		Assert.InRange(credits.scroll.normalizedPosition.y, 0, 0.01f);
 		Assert.Equal("Credits_End", world.UIController.FullScreenVideo);
 		Run(5);
-		Assert.True(Menus.IsShowing(MAUMenuWindowManager.Window.Main));
+		Assert.True(Menus.IsShowing && Menus.windows[MAUMenuWindowManager.Window.Main].IsShown);
 		Assert.True(finished);
 	}
 

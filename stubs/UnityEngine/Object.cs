@@ -28,6 +28,14 @@ namespace UnityEngine
 			((target as Component)?.gameObject ?? (GameObject) target).keptOnLoad = true;
 		}
 
+		// Only registered prefabs can be instantiated here
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			GameObject go = ((Prefab) original).build();
+			go.transform.position = position;
+			return go;
+		}
+
 		public static void Destroy(Object obj)
 		{
 			if (obj == null)

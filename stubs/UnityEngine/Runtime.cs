@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: time, logging, the application and its resources.
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -62,11 +63,14 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// The host's part presses keys with PressAnyKey: anyKeyDown holds for the next frame.
+	/// The host's part presses keys, mouse buttons and named gamepad buttons, and releases those:
+	/// each holds for the next frame.
 	/// </summary>
 	public static class Input
 	{
 		static bool pressed;
+		static HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
+		static HashSet<string> nextDown = new HashSet<string>(), nextUp = new HashSet<string>();
 
 		public static bool anyKeyDown { get; private set; }
 
@@ -78,10 +82,26 @@ namespace UnityEngine
 			pressed = true;
 		}
 
+		public static void PressMouseButton(int button) => nextDown.Add("mouse " + button);
+
+		public static void PressButton(string buttonName) => nextDown.Add(buttonName);
+
+		public static void ReleaseButton(string buttonName) => nextUp.Add(buttonName);
+
+		public static bool GetMouseButtonDown(int button) => down.Contains("mouse " + button);
+
+		public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
+
+		public static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
+
 		internal static void NextFrame()
 		{
 			anyKeyDown = pressed;
 			pressed = false;
+			(down, nextDown) = (nextDown, down);
+			(up, nextUp) = (nextUp, up);
+			nextDown.Clear();
+			nextUp.Clear();
 		}
 	}
 
@@ -122,12 +142,27 @@ namespace UnityEngine
 		public string text { get; internal set; }
 	}
 
+	// A prefab that the host's part registers: instantiating it builds a new object
+	internal class Prefab : Object
+	{
+		internal Func<GameObject> build;
+	}
+
 	/// <summary>
-	/// Loads the files copied next to the program under Resources/.
+	/// Loads the files copied next to the program under Resources/, and the prefabs that the
+	/// host's part registers.
 	/// </summary>
 	public static class Resources
 	{
 		static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
+		static Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
+
+		public static void Register(string path, Func<GameObject> build)
+		{
+			prefabs[path] = build;
+		}
+
+		public static Object Load(string path) => prefabs.TryGetValue(path, out Func<GameObject> build) ? new Prefab { name = path, build = build } : null;
 
 		public static T Load<T>(string path) where T : Object
 		{

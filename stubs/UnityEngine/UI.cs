@@ -76,6 +76,11 @@ namespace UnityEngine.UI
 		}
 	}
 
+	// Clipping is the renderer's part
+	public class Mask : MonoBehaviour
+	{
+	}
+
 	public class ScrollRect : MonoBehaviour
 	{
 		public RectTransform content { get; set; }

@@ -124,6 +124,12 @@ namespace UnityEngine
 		public float yMax => y + height;
 	}
 
+	// Rotations are the renderer's part: only the identity is held
+	public struct Quaternion
+	{
+		public static Quaternion identity => new Quaternion();
+	}
+
 	public static class Mathf
 	{
 		public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);

@@ -1,0 +1,5 @@
+public enum AspectRatio
+{
+	_4_3,
+	_16_9,
+}

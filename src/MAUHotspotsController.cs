@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The markers of a viewport's hotspots.
+/// </summary>
+public class MAUHotspotsController : MonoBehaviour
+{
+	// Shows the markers over the viewport; the gamepad focuses the given hotspot, or the first
+	public void Show(MAUViewport3D viewport, MAUHotspot focus)
+	{
+		transform.SetParent(viewport.transform);
+		gameObject.SetActive(true);
+	}
+
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+}

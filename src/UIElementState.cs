@@ -1,0 +1,7 @@
+public enum UIElementState
+{
+	Hidden,
+	Showing,
+	Visible,
+	Hidding,
+}
