@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -75,7 +77,81 @@ public static class GameHost
 		}, root);
 		inventories.inventories = new[] { BuildInventory(root) };
 		Resources.Register("UI/InventoryItem", () => new GameObject("InventoryItem", typeof(Image), typeof(MAUInventoryItem)));
+		SceneManager.Register("M04", BuildM04);
+		SceneManager.Register("M03_Well", () => Build<MAUSceneSettings>("SceneSettings"));
+		SceneManager.Register("N06_Cell_Chandelier", () => Build<MAUSceneSettings>("SceneSettings"));
 		return world;
+	}
+
+	static Transform Point(string name, Vector3 position)
+	{
+		Transform point = new GameObject(name).transform;
+		point.position = position;
+		return point;
+	}
+
+	/// <summary>
+	/// The room M04: its script and points, the player, the exit block, the ambience and music,
+	/// and the hotspots, those that open a viewport holding their sub-hotspots.
+	/// </summary>
+	static void BuildM04()
+	{
+		M04 script = Build<M04>("M04", m =>
+		{
+			m.Drawer = new GameObject("Drawer");
+			m.DrawerPosClosed = Point("DrawerPosClosed", new Vector3(0, 1, 0));
+			m.DrawerPosOpen = Point("DrawerPosOpen", new Vector3(0, 1, 0.4f));
+			m.m_johnEntersPoint = Point("JohnEntersPoint", new Vector3(2, 0, 0));
+			m.m_goingToM03 = Point("GoingToM03", new Vector3(-2, 0, 0));
+			m.m_johnExitPoint = Point("JohnExitPoint", new Vector3(-4, 0, 0));
+			m.m_mirrorPlayer_AVPro = Build<MAUPlayVideo>("MirrorPlayer_AVPro");
+			m.m_mirrorPlayer_PS4 = Build<MAUPlayVideo>("MirrorPlayer_PS4");
+			m.m_mirrorPlayer_Xbox = Build<MAUPlayVideo>("MirrorPlayer_Xbox");
+			m.M04_reverbZone = new GameObject("ReverbZone").AddComponent<AudioReverbZone>();
+		});
+		Build<MAUSceneSettings>("SceneSettings", s =>
+		{
+			s.script = script;
+			s.players = new[] { Build<MAUCharacter>("John_Catacumbas") };
+			s.entryPoints = new[] { Point("Entry0", new Vector3(6, 0, 0)) };
+		});
+		new GameObject("ExitBlock").SetActive(false);
+		Build<MAUChannel>("Ambience", c =>
+		{
+			c.soundType = MAUSoundType.Ambience;
+			c.GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sounds/Ambience_M04");
+		});
+		Build<MAUChannelMusic>("Catacombs", m =>
+		{
+			m.soundType = MAUSoundType.Music;
+			m.fragments = new[] { Resources.Load<AudioClip>("Sounds/Catacombs_1"), Resources.Load<AudioClip>("Sounds/Catacombs_2") };
+			m.scenesAvailableOn = new List<string> { "M04" };
+		});
+
+		Hotspot("Mirror");
+		foreach (string vision in new[] { "JohnKid", "TibetBald", "JohnScriptorium", "Choke", "JohnChurch", "JohnInterview", "TibetHair", "JohnCatacombs" })
+		{
+			Hotspot("Mirror_" + vision).enabled = false;
+		}
+		Transform table = Hotspot("Table", "Lamp", "Drawer", "Letter", "Skeleton").viewport.transform;
+		new GameObject("Y1Texture").transform.SetParent(table);
+		table.FindChild("Y1Texture").gameObject.SetActive(false);
+		Build<Animator>("Drawer_Inside", a => a.states["DrawerOpen"] = new StateMachineBehaviour[0], table);
+		Hotspot("Column", "Text", "Candles", "Triangle");
+		Hotspot("TriangleAmp", "OnOpen");
+		Build<MAUHotspot>("ExitM03");
+	}
+
+	// A hotspot whose viewport holds its sub-hotspots
+	static MAUHotspot Hotspot(string name, params string[] subHotspots)
+	{
+		MAUViewport3D viewport = Build<MAUViewport3D>(name + "Viewport");
+		viewport.gameObject.SetActive(false);
+		foreach (string sub in subHotspots)
+		{
+			Build<MAUHotspot>(name + "_" + sub, h => h.ShowInventory = true, viewport.transform);
+		}
+		return Build<MAUHotspot>(name, h => h.viewport = viewport);
 	}
 
 	/// <summary>

@@ -1,23 +1,26 @@
 using System;
+using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
-/// The start: builds the first scene, runs frames and shows the label's text.
+/// The start: builds the world, opens the room M04, then opens the table and uses its drawer
+/// twice, showing the drawer's incident and position after each.
 /// </summary>
 public static class Program
 {
 	public static void Main()
 	{
 		MAUWorld world = GameHost.BuildWorld();
-		Text label = GameHost.Build<MAUTranslateText>("Label", t => t.translate = "PressToContinue").GetComponent<Text>();
 		Engine.RunFrames(3, GameHost.FrameTime);
-		Console.WriteLine(world.InputMode + ": " + label.text);
-
-		world.InputMode = MAUInputMode.GamePad;
-		label.gameObject.SetActive(false);
-		label.gameObject.SetActive(true);
-		Engine.RunFrames(3, GameHost.FrameTime);
-		Console.WriteLine(world.InputMode + ": " + label.text);
+		MAUSL.OpenScene("M04|0", false);
+		Engine.RunFrames(180, GameHost.FrameTime);
+		MAUSL.OpenHotspot("Table", false);
+		GameObject drawer = Resources.FindObjectsOfTypeAll<GameObject>().First(o => o.name == "Drawer");
+		for (int i = 0; i < 2; i++)
+		{
+			MAUHotspotManager.Instance.DoAction("Table_Drawer", "Enable");
+			Engine.RunFrames(30, GameHost.FrameTime);
+			Console.WriteLine("M04_Drawer: " + world.GetIncident("M04_Drawer").State + ", drawer at " + drawer.transform.position);
+		}
 	}
 }

@@ -4,30 +4,10 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
-using Assets.Scripts.BassAudio;
-using EasyButtons;
-using MAU;
-using Polaris.Async;
-using Prometheus.Events;
-using Prometheus.GameControllers;
-using Rewired;
-using Rewired.Demos;
-using Rewired.Integration.UnityUI;
-using Rewired.Internal;
-using Rewired.UI;
-using Rewired.UI.ControlMapper;
-using RTLTMPro;
-using SmartLocalization;
-using Steamworks;
-using Tacticsoft;
-using Tiers;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Playables;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using XInputDotNetPure;
 
 public class M04 : MonoBehaviour
 {

@@ -7,6 +7,9 @@ public class MAUCursor : MonoBehaviour
 {
 	public bool IsHighlighted { get; private set; }
 	public bool IsShowingClose { get; private set; }
+	public float forbiddenTime = 1f;
+	// The item shown as forbidden, for forbiddenTime
+	public string ForbiddenItem { get; private set; }
 
 	public void Highlight()
 	{
@@ -26,5 +29,29 @@ public class MAUCursor : MonoBehaviour
 	public void HideCursorClose()
 	{
 		IsShowingClose = false;
+	}
+
+	public void HideAndLock(bool unused)
+	{
+		Cursor.visible = false;
+		Cursor.lockState = CursorLockMode.Locked;
+	}
+
+	public void UnlockAndShow()
+	{
+		Cursor.visible = true;
+		Cursor.lockState = CursorLockMode.None;
+	}
+
+	public void ShowForbidden(string item)
+	{
+		ForbiddenItem = item;
+		CancelInvoke(nameof(HideForbidden));
+		Invoke(nameof(HideForbidden), forbiddenTime);
+	}
+
+	private void HideForbidden()
+	{
+		ForbiddenItem = null;
 	}
 }

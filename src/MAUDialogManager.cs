@@ -1,54 +1,122 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Shows dialog rows one after another: DialogStarts when the first shows, DialogEnds after the
-/// last.
+/// Runs dialog rows in order: a row's method first, then its text if the row is still kept,
+/// shown until GoToNextDialogRow. DialogStarts when a dialog begins, DialogEnds after its last
+/// row.
 /// </summary>
 public class MAUDialogManager : MonoBehaviour
 {
+	public delegate void OnCurrentRowEndsType();
+
+	public class DialogRow
+	{
+		public int number;
+		public System.Action method;
+		public MAUScriptRow text;
+	}
+
 	public static MAUDialogManager Instance { get; private set; }
 
-	private Queue<MAUScriptRow> rows = new Queue<MAUScriptRow>();
+	private List<DialogRow> rows = new List<DialogRow>();
+	private DialogRow current;
+	private bool textShown;
+	private OnCurrentRowEndsType onCurrentRowEnds;
 
-	public MAUScriptRow CurrentRow { get; private set; }
+	// The text shown
+	public MAUScriptRow CurrentRow => textShown ? current.text : null;
 
-	public bool IsWorking => CurrentRow != null;
+	public bool IsWorking => current != null;
 
-	public bool IsShowingDialog => CurrentRow != null;
+	public bool IsShowingDialog => textShown;
 
-	// A conversation: a dialog with rows still to come after the one shown
-	public bool IsShowingConversation => CurrentRow != null && rows.Count > 0;
+	// A conversation: a dialog with texts still to come after the one shown
+	public bool IsShowingConversation => textShown && rows.Any(r => r.text != null);
 
 	private void Awake()
 	{
 		Instance = this;
 	}
 
+	// Rows of text only
 	public void ShowRows(IEnumerable<MAUScriptRow> dialogRows)
 	{
-		foreach (MAUScriptRow row in dialogRows)
-		{
-			rows.Enqueue(row);
-		}
-		if (CurrentRow == null)
+		RunRows(dialogRows.Select(r => new DialogRow { text = r }));
+	}
+
+	public void RunRows(IEnumerable<DialogRow> dialogRows)
+	{
+		rows.AddRange(dialogRows);
+		if (current == null)
 		{
 			MAUMessaging.Send(GameEvent.DialogStarts);
-			GoToNextDialogRow();
+			Next();
 		}
 	}
 
-	// The current row ends and the next one shows
+	// Right after the current row
+	public void InsertRows(IEnumerable<DialogRow> dialogRows)
+	{
+		rows.InsertRange(0, dialogRows);
+	}
+
+	// Only the texts of these rows are left to show
+	public void KeepPhrase(int[] numbers)
+	{
+		foreach (DialogRow row in rows.Append(current).Where(r => !numbers.Contains(r.number)))
+		{
+			row.text = null;
+		}
+	}
+
+	public void SkipDialogPhrase(int[] numbers)
+	{
+		foreach (DialogRow row in rows.Append(current).Where(r => numbers.Contains(r.number)))
+		{
+			row.text = null;
+		}
+	}
+
+	public void ExecuteOnCurrentRowEnds(OnCurrentRowEndsType callback)
+	{
+		onCurrentRowEnds = callback;
+	}
+
+	// The text shown ends and the next rows run
 	public void GoToNextDialogRow()
 	{
-		if (rows.Count > 0)
+		if (textShown)
 		{
-			CurrentRow = rows.Dequeue();
+			EndRow();
+			Next();
 		}
-		else if (CurrentRow != null)
+	}
+
+	private void Next()
+	{
+		while (rows.Count > 0)
 		{
-			CurrentRow = null;
-			MAUMessaging.Send(GameEvent.DialogEnds);
+			current = rows[0];
+			rows.RemoveAt(0);
+			current.method?.Invoke();
+			if (current.text != null)
+			{
+				textShown = true;
+				return;
+			}
+			EndRow();
 		}
+		current = null;
+		MAUMessaging.Send(GameEvent.DialogEnds);
+	}
+
+	private void EndRow()
+	{
+		textShown = false;
+		OnCurrentRowEndsType callback = onCurrentRowEnds;
+		onCurrentRowEnds = null;
+		callback?.Invoke();
 	}
 }

@@ -16,13 +16,13 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 	public bool IsInfoItem { get; private set; }
 	public int NumberOfPlayer { get; private set; }
 
-	private string incidentKey;
+	public string IncidentKey { get; private set; }
 	private bool hidden = true;
 
 	public void Configure(string key, string incidentKey, bool isInfoItem, int numberOfPlayer, Transform scroll, MAUInventory inventory)
 	{
 		Key = key;
-		this.incidentKey = incidentKey;
+		IncidentKey = incidentKey;
 		IsInfoItem = isInfoItem;
 		NumberOfPlayer = numberOfPlayer;
 	}
@@ -30,7 +30,7 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 	// Null when its incident doesn't exist
 	public MAUInventoryItemStatus GetCurrentStatus()
 	{
-		MAUIncident incident = MAUWorld.Instance.GetIncident(incidentKey);
+		MAUIncident incident = MAUWorld.Instance.GetIncident(IncidentKey);
 		return incident == null ? null : MAUInventoryManager.Instance.GetItemStatus(Key, incident.State);
 	}
 

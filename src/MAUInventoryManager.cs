@@ -29,6 +29,8 @@ public class MAUInventoryManager : MonoBehaviour
 	public bool Lock;
 	// True while an item is being taken: the bar shows even during a dialog
 	public bool TakingItem { get; set; }
+	// How long the bar shows an item taken
+	public float takeItemShowTime = 2f;
 
 	public MAUItemToUseWithWindowController UseWindowController { get; } = new MAUItemToUseWithWindowController();
 
@@ -66,6 +68,18 @@ public class MAUInventoryManager : MonoBehaviour
 	{
 		shownStates[key] = states;
 		return inventories.First(i => i.PlayerNumber == player).AddItem(key, incidentKey, isInfoItem, player);
+	}
+
+	public IEnumerable<string> ItemKeys => shownStates.Keys;
+
+	// Its incident moves to the first state in which it shows, and the bar shows it for a time
+	public void TakeItem(string key)
+	{
+		MAUInventoryItem item = inventories.Select(i => i.GetItem(key)).First(i => i != null);
+		MAUWorld.Instance.GetIncident(item.IncidentKey).State = shownStates[key][0];
+		TakingItem = true;
+		CurrentInventory.Show(true, takeItemShowTime);
+		TakingItem = false;
 	}
 
 	public MAUInventoryItemStatus GetItemStatus(string key, string state)

@@ -1,6 +1,9 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The script library that the room scripts call.
@@ -85,9 +88,8 @@ public static class MAUSL
 	/// </summary>
 	public static IEnumerator ShowVideoFullScreen_Coroutine(string videoName, bool shownImmediately, string arg3 = "", string arg4 = "", string arg5 = "")
 	{
-		float length = float.Parse(Resources.Load<TextAsset>("Videos/" + videoName).text, CultureInfo.InvariantCulture);
 		MAUWorld.Instance.UIController.FullScreenVideo = videoName;
-		yield return new WaitForSeconds(length);
+		yield return new WaitForSeconds(GetVideoLength(videoName));
 		MAUWorld.Instance.UIController.FullScreenVideo = null;
 	}
 
@@ -96,6 +98,163 @@ public static class MAUSL
 		while (MAUViewportManager.Instance.HasViewportsOpened)
 		{
 			MAUViewportManager.Instance.Close(MAUViewportManager.Instance.CurrentViewport);
+			yield return null;
+		}
+	}
+
+	// In seconds, from the video's placeholder in Resources/Videos
+	public static float GetVideoLength(string videoName)
+	{
+		return float.Parse(Resources.Load<TextAsset>("Videos/" + videoName).text, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// Loads the scene "Name|entry" with input locked, places the player at the entry, then counts
+	/// and runs the room script's OnOpen.
+	/// </summary>
+	public static void OpenScene(string sceneAndEntry, bool unused)
+	{
+		string[] parts = sceneAndEntry.Split('|');
+		LockInputAndHideCursor();
+		SceneManager.LoadScene(parts[0]);
+		if (MAUSceneSettings.Instance.players.Length > 0)
+		{
+			MAUWorld.Instance.CurrentPlayer.transform.position = MAUSceneSettings.Instance.entryPoints[int.Parse(parts[1])].position;
+		}
+		MAUHotspotManager.Instance.AddCount("OnOpen");
+		MAUHotspotManager.Instance.RunScript("OnOpen");
+	}
+
+	public static void OpenHotspot(string name, bool unused)
+	{
+		MAUHotspotManager.Instance.OpenHotspot(name, unused);
+	}
+
+	public static void EnableHotspot(string name)
+	{
+		MAUHotspotManager.Instance.GetHotspot(name).enabled = true;
+	}
+
+	public static void DisableHotspot(string name)
+	{
+		MAUHotspotManager.Instance.GetHotspot(name).enabled = false;
+	}
+
+	public static void HotspotActionEnabled(string action, string subHotspot, bool enabled, bool unused)
+	{
+		MAUHotspotManager.Instance.SetActionEnabled(action, subHotspot, enabled);
+	}
+
+	public static void ShowForbidden(string item)
+	{
+		MAUWorld.Instance.UIController.Cursor.ShowForbidden(item);
+	}
+
+	// Openings count as "H_OnOpen", the scene's as "OnOpen"
+	public static ulong GetActivatedTimes(string name)
+	{
+		return MAUHotspotManager.Instance.GetCount(name);
+	}
+
+	public static ulong Item_GetUsedTimesWith(string item, string subHotspot, bool unused)
+	{
+		return MAUHotspotManager.Instance.GetCount(item + ">" + subHotspot);
+	}
+
+	// The uses of all those items together, and of each
+	public static ulong Item_GetUsedTimesWithMultiple(string subHotspot, out Dictionary<string, int> counts, string[] items)
+	{
+		counts = items.ToDictionary(i => i, i => (int) Item_GetUsedTimesWith(i, subHotspot, false));
+		return (ulong) counts.Values.Sum();
+	}
+
+	public static void KeepPhrase(int[] rows)
+	{
+		MAUDialogManager.Instance.KeepPhrase(rows);
+	}
+
+	public static void SkipDialogPhrase(int[] rows)
+	{
+		MAUDialogManager.Instance.SkipDialogPhrase(rows);
+	}
+
+	public static void ExecuteOnCurrentRowEnds(MAUDialogManager.OnCurrentRowEndsType callback)
+	{
+		MAUDialogManager.Instance.ExecuteOnCurrentRowEnds(callback);
+	}
+
+	// Adds the texts of those rows after the current one, without running their methods
+	public static void InsertRowsTextOnly(string screen, string hotspot, string subHotspot, string action, int[] rows)
+	{
+		List<MAUScriptRow> texts = MAUWorld.Instance.Script.GetScreen(screen).GetHotspot(hotspot).Rows;
+		MAUDialogManager.Instance.InsertRows(rows.Select(n => new MAUDialogManager.DialogRow
+		{
+			number = n,
+			text = texts.First(t => t.Key == subHotspot + "_" + action + "_" + n),
+		}));
+	}
+
+	// "Hotspot_Item" takes the item
+	public static void GetItem(string hotspotItem)
+	{
+		MAUInventoryManager.Instance.TakeItem(hotspotItem.Substring(hotspotItem.LastIndexOf('_') + 1));
+	}
+
+	public static void CloseAllItemToUseWithWindows()
+	{
+		MAUInventoryManager.Instance.UseWindowController.CloseAllItemToUseWithWindows();
+	}
+
+	public static void SetProgressIncident(string name)
+	{
+		SetIncident(name, "True", false);
+	}
+
+	public static void CloseViewport(string hotspot, bool unused)
+	{
+		MAUViewportManager.Instance.Close(MAUHotspotManager.Instance.GetHotspot(hotspot).viewport);
+	}
+
+	public static void OverlapVideoInViewport(string videoName, MAUViewport3D viewport, bool unused, MAUVideoPlayer.OnVideoFinished onFinished)
+	{
+		MAUPlayVideo player = viewport.GetComponent<MAUPlayVideo>() ?? viewport.gameObject.AddComponent<MAUPlayVideo>();
+		player.Play(videoName, false, onFinished);
+	}
+
+	// The objects of the scene, active or not
+	private static GameObject FindGameObject(string name)
+	{
+		return Resources.FindObjectsOfTypeAll<GameObject>().First(o => o.name == name);
+	}
+
+	public static void EnableGameObject(string name, bool unused = false)
+	{
+		FindGameObject(name).SetActive(true);
+	}
+
+	public static void DisableGameObject(string name, bool unused)
+	{
+		FindGameObject(name).SetActive(false);
+	}
+
+	public static void SetAnimState(string objectName, string state, uint layer, float normalizedTime)
+	{
+		FindGameObject(objectName).GetComponent<Animator>().Play(state, (int) layer, normalizedTime);
+	}
+
+	// The scripts set bools only (type "B")
+	public static void SetAnimParameter(string objectName, string parameter, string type, string value)
+	{
+		FindGameObject(objectName).GetComponent<Animator>().SetBool(parameter, bool.Parse(value));
+	}
+
+	// Ends when the character arrives
+	public static IEnumerator Character_Goto_Coroutine(string character, Transform target)
+	{
+		MAUCharacter walker = FindGameObject(character).GetComponent<MAUCharacter>();
+		walker.MoveTo(target.position, false, false, false, null);
+		while (walker.IsMoving)
+		{
 			yield return null;
 		}
 	}

@@ -13,6 +13,9 @@ public class MAUSoundController : MonoBehaviour
 
 	public IEnumerable<MAUChannel> Channels => channels;
 
+	// The zone whose reverb the channels take
+	public AudioReverbZone reverbZone;
+
 	public void Register(MAUChannel channel)
 	{
 		channels.Add(channel);

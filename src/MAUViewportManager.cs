@@ -15,9 +15,28 @@ public class MAUViewportManager : MonoBehaviour
 
 	public bool HasViewportsOpened => opened.Count > 0;
 
+	// While true, a click doesn't close the current viewport
+	public bool AvoidCloseViewportWithClick { get; set; }
+
 	private void Awake()
 	{
 		Instance = this;
+		MAUMessaging.AddListener(GameEvent.Click, OnClick, MAUMessaging.Priority.Low, false);
+	}
+
+	private void OnDestroy()
+	{
+		MAUMessaging.RemoveListener(GameEvent.Click, OnClick);
+	}
+
+	private bool OnClick(GameEvent gameEvent, object[] param)
+	{
+		if (!HasViewportsOpened || AvoidCloseViewportWithClick)
+		{
+			return false;
+		}
+		Close(CurrentViewport);
+		return true;
 	}
 
 	public void Open(MAUViewport3D viewport)

@@ -22,6 +22,8 @@ public class MAUWorld : MonoBehaviour
 	// Each player's own viewport, by number from 1
 	public MAUViewport3D[] PlayerViewports;
 	public MAUInventoryViewer InventoryViewer;
+
+	public MAUCharacter CurrentPlayer => MAUSceneSettings.Instance.players[CurrentPlayerControl - 1];
 	// The item chosen to use with a hotspot
 	public MAUInventoryItem CurrentInventoryItem;
 

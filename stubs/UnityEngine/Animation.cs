@@ -20,6 +20,7 @@ namespace UnityEngine
 		// Set by the scene: the states and the behaviours on each
 		public Dictionary<string, StateMachineBehaviour[]> states = new Dictionary<string, StateMachineBehaviour[]>();
 		string current;
+		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public float speed { get; set; } = 1;
 
@@ -32,6 +33,16 @@ namespace UnityEngine
 			foreach (StateMachineBehaviour b in states[current])
 				b.OnStateEnter(this, new AnimatorStateInfo(), 0);
 		}
+
+		// Layers and the time within a state are the renderer's part
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			Play(stateName);
+		}
+
+		public void SetBool(string name, bool value) => bools[name] = value;
+
+		public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
 
 		private void Update()
 		{

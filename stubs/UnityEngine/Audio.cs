@@ -71,4 +71,9 @@ namespace UnityEngine
 			}
 		}
 	}
+
+	// Reverb is the sound engine's part: the zone only marks where it applies
+	public class AudioReverbZone : Behaviour
+	{
+	}
 }

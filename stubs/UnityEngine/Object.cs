@@ -219,6 +219,8 @@ namespace UnityEngine
 				Deactivated();
 		}
 
+		public Transform FindChild(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
+
 		public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
 
 		public void SetSiblingIndex(int index)

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -111,8 +112,19 @@ namespace UnityEngine
 		public static int height { get; set; } = 1080;
 	}
 
+	public enum RuntimePlatform
+	{
+		WindowsPlayer,
+		OSXPlayer,
+		LinuxPlayer,
+		PS4,
+		XboxOne,
+	}
+
 	public static class Application
 	{
+		public static RuntimePlatform platform => OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
+
 		public static event Action quitting;
 
 		public static void Quit()
@@ -124,9 +136,16 @@ namespace UnityEngine
 		public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
 	}
 
+	public enum CursorLockMode
+	{
+		None,
+		Locked,
+	}
+
 	public static class Cursor
 	{
 		public static bool visible { get; set; } = true;
+		public static CursorLockMode lockState { get; set; }
 	}
 
 	public class Font : Object
@@ -161,6 +180,9 @@ namespace UnityEngine
 		{
 			prefabs[path] = build;
 		}
+
+		// Every object and component, active or not
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object => Engine.objects.OfType<T>().Concat(Engine.objects.SelectMany(o => o.components.OfType<T>())).ToArray();
 
 		public static Object Load(string path) => prefabs.TryGetValue(path, out Func<GameObject> build) ? new Prefab { name = path, build = build } : null;
 

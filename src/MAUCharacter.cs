@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// A character of the scene; it walks to a point over frames.
+/// </summary>
+public class MAUCharacter : MonoBehaviour
+{
+	// Units a second
+	public float speed = 2f;
+
+	private Vector3? target;
+	private System.Action onArrived;
+
+	public bool IsMoving => target != null;
+
+	public void MoveTo(Vector3 position, bool arg2, bool arg3, bool arg4, System.Action onArrived)
+	{
+		target = position;
+		this.onArrived = onArrived;
+	}
+
+	private void Update()
+	{
+		if (target == null)
+		{
+			return;
+		}
+		transform.position = Vector3.MoveTowards(transform.position, target.Value, speed * Time.deltaTime);
+		if (transform.position == target.Value)
+		{
+			target = null;
+			onArrived?.Invoke();
+		}
+	}
+}

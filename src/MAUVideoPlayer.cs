@@ -1,0 +1,4 @@
+public static class MAUVideoPlayer
+{
+	public delegate void OnVideoFinished();
+}
