@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MAUHotspotsController : MonoBehaviour
 {
-	// Shows the markers over the viewport; the gamepad focuses the given hotspot, or the first
+	// Shows the markers over the viewport
 	public void Show(MAUViewport3D viewport, MAUHotspot focus)
 	{
 		transform.SetParent(viewport.transform);

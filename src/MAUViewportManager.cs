@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Keeps the viewports that are open, the last opened being the current one.
+/// Keeps the viewports that are open, the last opened being the current one; a click that no
+/// other listener takes closes it.
 /// </summary>
 public class MAUViewportManager : MonoBehaviour
 {

@@ -169,6 +169,14 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void InputIsNotReadWhileLocked()
+	{
+		world.LockInput = true;
+		Hold("LT");
+		Assert.Equal(UIElementState.Hidden, Inventory.State);
+	}
+
+	[Fact]
 	public void ReleasingLTWithAViewportOpenClosesTheBarAfterTheViewport()
 	{
 		Take("Bar");
