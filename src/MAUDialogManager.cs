@@ -40,12 +40,6 @@ public class MAUDialogManager : MonoBehaviour
 		Instance = this;
 	}
 
-	// Rows of text only
-	public void ShowRows(IEnumerable<MAUScriptRow> dialogRows)
-	{
-		RunRows(dialogRows.Select(r => new DialogRow { text = r }));
-	}
-
 	public void RunRows(IEnumerable<DialogRow> dialogRows)
 	{
 		rows.AddRange(dialogRows);

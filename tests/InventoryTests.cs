@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -116,7 +117,7 @@ public class InventoryTests
 	{
 		Inventory.Show(true);
 		Run(1);
-		MAUDialogManager.Instance.ShowRows(world.Script.Credits.GetRowsFromHotspot("Thanks"));
+		MAUDialogManager.Instance.RunRows(world.Script.Credits.GetRowsFromHotspot("Thanks").Select(r => new MAUDialogManager.DialogRow { text = r }));
 		Run(1);
 		Assert.Equal(UIElementState.Hidden, Inventory.State);
 		MAUSL.GoToNextDialogRow();
@@ -165,6 +166,15 @@ public class InventoryTests
 		Run(1);
 		Assert.Equal(UIElementState.Hidden, Inventory.State);
 		Hold("LT");
+		Assert.Equal(bar, Focused());
+		// Held, it moves at once, then again after 0.5 s and 0.65 s
+		MAUSL.CloseAllItemToUseWithWindows();
+		Input.PressButton("DPadRight");
+		Run(0.1f);
+		Assert.Equal(laser, Focused());
+		Run(0.7f);
+		Input.ReleaseButton("DPadRight");
+		Run(1);
 		Assert.Equal(bar, Focused());
 	}
 

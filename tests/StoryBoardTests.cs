@@ -88,7 +88,7 @@ public class StoryBoardTests
 	{
 		MAUStoryBoardElement element = board.elements[5];
 		int sibling = element.transform.GetSiblingIndex();
-		MAUDialogManager.Instance.ShowRows(world.Script.Credits.GetRowsFromHotspot("CreditsMelvevio"));
+		MAUDialogManager.Instance.RunRows(world.Script.Credits.GetRowsFromHotspot("CreditsMelvevio").Select(r => new MAUDialogManager.DialogRow { text = r }));
 		element.OnPointerClick(null);
 		Run(0.6f);
 		Input.mousePosition = new Vector3(500, 500);
