@@ -17,8 +17,8 @@ public class MAUHotspotManager : MonoBehaviour
 	public MAUHotspot currentSubHotspot;
 
 	private Dictionary<string, ulong> counts = new Dictionary<string, ulong>();
-	// "action|sub-hotspot" of the actions refused
-	private HashSet<string> disabledActions = new HashSet<string>();
+	// The actions refused on each sub-hotspot
+	private HashSet<(string action, string subHotspot)> disabledActions = new HashSet<(string, string)>();
 
 	private static string Prefix => SceneManager.GetActiveScene().name.Split('_')[0];
 
@@ -36,6 +36,12 @@ public class MAUHotspotManager : MonoBehaviour
 	public void AddCount(string name)
 	{
 		counts[Prefix + "_" + name] = GetCount(name) + 1UL;
+	}
+
+	// The name under which an item's uses on a sub-hotspot count
+	public static string ItemUse(string item, string subHotspot)
+	{
+		return item + ">" + subHotspot;
 	}
 
 	// Runs the room script's method <prefix>_<name>, when it has one
@@ -74,11 +80,11 @@ public class MAUHotspotManager : MonoBehaviour
 	{
 		if (enabled)
 		{
-			disabledActions.Remove(action + "|" + subHotspot);
+			disabledActions.Remove((action, subHotspot));
 		}
 		else
 		{
-			disabledActions.Add(action + "|" + subHotspot);
+			disabledActions.Add((action, subHotspot));
 		}
 	}
 
@@ -95,14 +101,14 @@ public class MAUHotspotManager : MonoBehaviour
 		{
 			return;
 		}
-		if (disabledActions.Contains(action + "|" + subHotspot))
+		if (disabledActions.Contains((action, subHotspot)))
 		{
 			MAUSL.ShowForbidden(action);
 			return;
 		}
 		currentSubHotspot = hotspot;
 		bool isItem = MAUInventoryManager.Instance.ItemKeys.Contains(action);
-		AddCount(isItem ? action + ">" + subHotspot : subHotspot);
+		AddCount(isItem ? ItemUse(action, subHotspot) : subHotspot);
 
 		MonoBehaviour script = MAUSceneSettings.Instance.script;
 		string[] names = subHotspot.Split('_', 2);

@@ -34,7 +34,7 @@ public class MAUInventoryManager : MonoBehaviour
 
 	public MAUItemToUseWithWindowController UseWindowController { get; } = new MAUItemToUseWithWindowController();
 
-	public MAUInventory CurrentInventory => inventories.First(i => i.PlayerNumber == MAUWorld.Instance.CurrentPlayerControl);
+	public MAUInventory CurrentInventory => GetInventory(MAUWorld.Instance.CurrentPlayerControl);
 
 	// The incident states in which each item shows
 	private Dictionary<string, string[]> shownStates = new Dictionary<string, string[]>();
@@ -67,7 +67,12 @@ public class MAUInventoryManager : MonoBehaviour
 	public MAUInventoryItem AddItem(string key, string incidentKey, bool isInfoItem, int player, string[] states)
 	{
 		shownStates[key] = states;
-		return inventories.First(i => i.PlayerNumber == player).AddItem(key, incidentKey, isInfoItem, player);
+		return GetInventory(player).AddItem(key, incidentKey, isInfoItem, player);
+	}
+
+	private MAUInventory GetInventory(int player)
+	{
+		return inventories.First(i => i.PlayerNumber == player);
 	}
 
 	public IEnumerable<string> ItemKeys => shownStates.Keys;

@@ -158,7 +158,7 @@ public static class MAUSL
 
 	public static ulong Item_GetUsedTimesWith(string item, string subHotspot, bool unused)
 	{
-		return MAUHotspotManager.Instance.GetCount(item + ">" + subHotspot);
+		return MAUHotspotManager.Instance.GetCount(MAUHotspotManager.ItemUse(item, subHotspot));
 	}
 
 	// The uses of all those items together, and of each
