@@ -128,10 +128,10 @@ public static class GameHost
 			m.scenesAvailableOn = new List<string> { "M04" };
 		});
 
-		Hotspot("Mirror");
-		foreach (string vision in new[] { "JohnKid", "TibetBald", "JohnScriptorium", "Choke", "JohnChurch", "JohnInterview", "TibetHair", "JohnCatacombs" })
+		// The mirror's visions: one at a time is enabled
+		foreach (MAUHotspot vision in Hotspot("Mirror", "JohnKid", "TibetBald", "JohnScriptorium", "Choke", "JohnChurch", "JohnInterview", "TibetHair", "JohnCatacombs").viewport.GetComponentsInChildren<MAUHotspot>())
 		{
-			Hotspot("Mirror_" + vision).enabled = false;
+			vision.enabled = false;
 		}
 		Transform table = Hotspot("Table", "Lamp", "Drawer", "Letter", "Skeleton").viewport.transform;
 		new GameObject("Y1Texture").transform.SetParent(table);

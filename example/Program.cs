@@ -1,26 +1,54 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
-/// The start: builds the world, opens the room M04, then opens the table and uses its drawer
-/// twice, showing the drawer's incident and position after each.
+/// The start: builds the world and opens the room M04, then plays it by input as the engine
+/// delivers it: clicks on the table, its drawer and lamp, the gamepad choosing the lamp, and a
+/// click to end each phrase. It shows the drawer's incident and the phrase after each step.
 /// </summary>
 public static class Program
 {
+	static MAUWorld world;
+
 	public static void Main()
 	{
-		MAUWorld world = GameHost.BuildWorld();
+		world = GameHost.BuildWorld();
 		Engine.RunFrames(3, GameHost.FrameTime);
 		MAUSL.OpenScene("M04|0", false);
 		Engine.RunFrames(180, GameHost.FrameTime);
-		MAUSL.OpenHotspot("Table", false);
-		GameObject drawer = Resources.FindObjectsOfTypeAll<GameObject>().First(o => o.name == "Drawer");
-		for (int i = 0; i < 2; i++)
+		Click("Table");
+		Click("Table_Drawer");
+		Click("Table_Drawer");
+		Click("Table_Lamp");
+		foreach (string button in new[] { "LT", "DPadRight", "Accept" })
 		{
-			MAUHotspotManager.Instance.DoAction("Table_Drawer", "Enable");
-			Engine.RunFrames(30, GameHost.FrameTime);
-			Console.WriteLine("M04_Drawer: " + world.GetIncident("M04_Drawer").State + ", drawer at " + drawer.transform.position);
+			Input.PressButton(button);
+			Step(button + " pressed");
+			if (button != "LT")
+			{
+				Input.ReleaseButton(button);
+			}
 		}
+		Input.ReleaseButton("LT");
+		Step("LT released, item chosen: " + world.CurrentInventoryItem.Key);
+		Click("Table_Drawer");
+		Input.PressMouseButton(0);
+		Step("Click");
+	}
+
+	// The event system hands the click to the hotspot under the pointer
+	static void Click(string hotspot)
+	{
+		Resources.FindObjectsOfTypeAll<MAUHotspot>().First(h => h.name == hotspot).OnPointerClick(new PointerEventData());
+		Step("Click on " + hotspot);
+	}
+
+	static void Step(string step)
+	{
+		Engine.RunFrames(30, GameHost.FrameTime);
+		MAUScriptRow phrase = MAUDialogManager.Instance.CurrentRow;
+		Console.WriteLine(step + " - M04_Drawer: " + world.GetIncident("M04_Drawer").State + ", phrase: " + (phrase == null ? "none" : phrase.GetTranslatedText(string.Empty)));
 	}
 }

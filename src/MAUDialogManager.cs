@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Runs dialog rows in order: a row's method first, then its text if the row is still kept,
 /// shown until GoToNextDialogRow. DialogStarts when a dialog begins, DialogEnds after its last
-/// row.
+/// row. A click or the gamepad's Accept that no other listener takes ends the text shown.
 /// </summary>
 public class MAUDialogManager : MonoBehaviour
 {
@@ -38,6 +38,24 @@ public class MAUDialogManager : MonoBehaviour
 	private void Awake()
 	{
 		Instance = this;
+		MAUMessaging.AddListener(GameEvent.Click, OnClick, MAUMessaging.Priority.Low, false);
+		MAUMessaging.AddListener(GameEvent.GamepadButtonPressed, OnClick, MAUMessaging.Priority.Low, false);
+	}
+
+	private void OnDestroy()
+	{
+		MAUMessaging.RemoveListener(GameEvent.Click, OnClick);
+		MAUMessaging.RemoveListener(GameEvent.GamepadButtonPressed, OnClick);
+	}
+
+	private bool OnClick(GameEvent gameEvent, object[] param)
+	{
+		if (!textShown || (gameEvent == GameEvent.GamepadButtonPressed && (MAUGamePadButton) param[0] != MAUGamePadButton.Accept))
+		{
+			return false;
+		}
+		GoToNextDialogRow();
+		return true;
 	}
 
 	public void RunRows(IEnumerable<DialogRow> dialogRows)

@@ -1,13 +1,39 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 /// <summary>
 /// A part of a scene or viewport that the player acts on; a disabled one can't be opened or
 /// acted on.
 /// </summary>
-public class MAUHotspot : MonoBehaviour
+public class MAUHotspot : MonoBehaviour, IPointerClickHandler
 {
 	// Whether the inventory shows again after acting on it
 	public bool ShowInventory;
 	// What opening it shows, if anything
 	public MAUViewport3D viewport;
+
+	/// <summary>
+	/// A click ends the phrase shown; else it opens a hotspot, or acts on a sub-hotspot ("H_S")
+	/// with the item chosen, or with Enable when none is.
+	/// </summary>
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		if (MAUWorld.Instance.LockInput || !enabled)
+		{
+			return;
+		}
+		if (MAUDialogManager.Instance.IsShowingDialog)
+		{
+			MAUSL.GoToNextDialogRow();
+		}
+		else if (viewport == null && name.Contains("_"))
+		{
+			MAUInventoryItem item = MAUWorld.Instance.CurrentInventoryItem;
+			MAUHotspotManager.Instance.DoAction(name, item == null ? "Enable" : item.Key);
+		}
+		else
+		{
+			MAUSL.OpenHotspot(name, false);
+		}
+	}
 }

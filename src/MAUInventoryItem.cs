@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 /// An item of the inventory bar. It shows while its incident is in one of the item's states,
 /// and sends InventoryItemStatusChange when that changes; items order by Position.
 /// </summary>
-public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IPointerEnterHandler, IPointerExitHandler
+public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler
 {
 	public float highlightScale = 1.2f;
 
@@ -59,6 +59,15 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 		else
 		{
 			MAUInventoryManager.Instance.UseWindowController.Open(this);
+		}
+	}
+
+	// A click acts as the gamepad's Accept on the focused item
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		if (!MAUWorld.Instance.LockInput)
+		{
+			DoClick();
 		}
 	}
 

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps the viewports that are open, the last opened being the current one; a click that no
-/// other listener takes closes it.
+/// other listener takes closes it, unless a phrase is shown. Opening and closing one updates the
+/// player buttons of the bar.
 /// </summary>
 public class MAUViewportManager : MonoBehaviour
 {
@@ -32,7 +33,7 @@ public class MAUViewportManager : MonoBehaviour
 
 	private bool OnClick(GameEvent gameEvent, object[] param)
 	{
-		if (!HasViewportsOpened || AvoidCloseViewportWithClick)
+		if (!HasViewportsOpened || AvoidCloseViewportWithClick || MAUDialogManager.Instance.IsShowingDialog)
 		{
 			return false;
 		}
@@ -44,12 +45,14 @@ public class MAUViewportManager : MonoBehaviour
 	{
 		opened.Add(viewport);
 		viewport.gameObject.SetActive(true);
+		MAUInventoryManager.Instance.CurrentInventory.UpdatePlayersButton();
 	}
 
 	public void Close(MAUViewport3D viewport)
 	{
 		opened.Remove(viewport);
 		viewport.gameObject.SetActive(false);
+		MAUInventoryManager.Instance.CurrentInventory.UpdatePlayersButton();
 		MAUMessaging.Send(GameEvent.ViewportCloseAnimationEnds, viewport);
 	}
 }

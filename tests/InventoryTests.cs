@@ -52,6 +52,14 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void AClickOnABarItemChoosesIt()
+	{
+		MAUInventoryItem bar = Take("Bar");
+		bar.OnPointerClick(null);
+		Assert.Same(bar, world.CurrentInventoryItem);
+	}
+
+	[Fact]
 	public void RowsRebalanceTheirSlots()
 	{
 		new MAUIncident("Test_Note", new List<string> { "None", "Shown" });

@@ -73,11 +73,12 @@ public class RoomTests
 			MAUSL.OpenHotspot("Mirror", false);
 			Assert.Equal(new[] { vision }, Resources.FindObjectsOfTypeAll<MAUHotspot>().Where(h => h.name.StartsWith("Mirror_") && h.enabled).Select(h => h.name));
 			Assert.Equal("VM_" + vision.Replace("_", ""), player.Clip);
+			MAUSL.CloseViewport("Mirror", false);
+			Assert.Null(player.Clip);
 		}
-		MAUSL.CloseViewport(visions[1], false);
-		Assert.Null(player.Clip);
 		player.Play("VM_MirrorJohnKid", true);
-		MAUSL.CloseViewport("Mirror", false);
+		MAUSL.OpenHotspot("Table", false);
+		MAUSL.CloseViewport("Table", false);
 		Assert.Equal("VM_MirrorJohnKid", player.Clip);
 	}
 
@@ -98,6 +99,39 @@ public class RoomTests
 			Assert.Equal((state, open, z), (State("M04_Drawer"), drawer.GetBool("DrawerOpens"), Find("Drawer").transform.position.z));
 			Assert.Contains(world.SoundController.Channels, c => c.IsPlaying && c.AudioSource.clip.name == sound);
 		}
+	}
+
+	static void Click(string hotspot) => Find(hotspot).GetComponent<MAUHotspot>().OnPointerClick(null);
+
+	[Fact]
+	public void ClickOnASubHotspotUsesTheChosenItem()
+	{
+		Click("Table");
+		Click("Table_Lamp");
+		MAUInventoryManager.Instance.CurrentInventory.GetItem("Lamp").OnPointerClick(null);
+		Click("Table_Drawer");
+		Assert.Equal("Drawer_LaserLighterCanteenRopeCatacombsBarIceAxeLampTorchLetter_4", MAUDialogManager.Instance.CurrentRow.Key);
+		Assert.Equal(1UL, MAUSL.Item_GetUsedTimesWith("Lamp", "Table_Drawer", false));
+		Assert.Equal("Closed", State("M04_Drawer"));
+	}
+
+	[Fact]
+	public void AClickEndsThePhraseBeforeItClosesTheViewport()
+	{
+		Click("Table");
+		Click("Table_Skeleton");
+		Input.PressMouseButton(0);
+		Run(0.1f);
+		Assert.Null(MAUDialogManager.Instance.CurrentRow);
+		Assert.Equal("TableViewport", Viewport.name);
+		// A click on a hotspot ends the phrase too, and acts on nothing
+		Click("Table_Skeleton");
+		Click("Table_Skeleton");
+		Assert.Null(MAUDialogManager.Instance.CurrentRow);
+		Assert.Equal(2UL, MAUSL.GetActivatedTimes("Table_Skeleton"));
+		Input.PressMouseButton(0);
+		Run(0.1f);
+		Assert.False(MAUViewportManager.Instance.HasViewportsOpened);
 	}
 
 	[Fact]
