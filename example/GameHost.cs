@@ -68,7 +68,17 @@ public static class GameHost
 		world.PlayerViewports = new[] { Build<MAUViewport3D>("PlayerViewport1", null, root) };
 		world.PlayerViewports[0].gameObject.SetActive(false);
 		ui.GamePadUI = Build<MAUGamePadUI>("GamePadUI", g => g.MiniA = Build<MAUGamePadIcon>("MiniA", null, g.transform), root);
-		ui.godDialogCanvas = Build<MAUDialogCanvas>("GodDialogCanvas", d => d.imageBalloon = Build<Image>("Balloon", null, d.transform), root);
+		ui.godDialogCanvas = Build<MAUDialogCanvas>("GodDialogCanvas", d =>
+		{
+			d.imageBalloon = Build<Image>("Balloon", null, d.transform);
+			d.text = Build<ContentSizeFitter>("Text", f =>
+			{
+				f.gameObject.AddComponent<Text>();
+				f.horizontalFit = f.verticalFit = ContentSizeFitter.FitMode.PreferredSize;
+			}, d.imageBalloon.transform).GetComponent<Text>();
+			d.imageBalloon.gameObject.SetActive(false);
+			d.balloonPeak = Build<CALVETIABalloonPeak>("BalloonPeak", null, d.transform);
+		}, root);
 		ui.ViewportUI = Build<MAUViewportUI>("ViewportUI", v =>
 		{
 			v.HotspotsController = Build<MAUHotspotsController>("Hotspots", null, v.transform);
@@ -149,7 +159,7 @@ public static class GameHost
 		viewport.gameObject.SetActive(false);
 		foreach (string sub in subHotspots)
 		{
-			Build<MAUHotspot>(name + "_" + sub, h => h.ShowInventory = true, viewport.transform);
+			Build<MAUHotspot>(name + "_" + sub, null, viewport.transform);
 		}
 		return Build<MAUHotspot>(name, h => h.viewport = viewport);
 	}

@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// The start: builds the world and opens the room M04, then plays it by input as the engine
 /// delivers it: clicks on the table, its drawer and lamp, the gamepad choosing the lamp, and a
-/// click to end each phrase. It shows the drawer's incident and the phrase after each step.
+/// click to end each phrase. It shows the drawer's incident and the balloon's phrase after each step.
 /// </summary>
 public static class Program
 {
@@ -48,7 +48,7 @@ public static class Program
 	static void Step(string step)
 	{
 		Engine.RunFrames(30, GameHost.FrameTime);
-		MAUScriptRow phrase = MAUDialogManager.Instance.CurrentRow;
-		Console.WriteLine(step + " - M04_Drawer: " + world.GetIncident("M04_Drawer").State + ", phrase: " + (phrase == null ? "none" : phrase.GetTranslatedText(string.Empty)));
+		MAUDialogCanvas balloon = world.UIController.godDialogCanvas;
+		Console.WriteLine(step + " - M04_Drawer: " + world.GetIncident("M04_Drawer").State + ", balloon: " + (balloon.imageBalloon.gameObject.activeSelf ? balloon.text.text : "none"));
 	}
 }

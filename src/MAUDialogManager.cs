@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Runs dialog rows in order: a row's method first, then its text if the row is still kept,
-/// shown until GoToNextDialogRow. DialogStarts when a dialog begins, DialogEnds after its last
+/// shown in the dialog balloon until GoToNextDialogRow. DialogStarts when a dialog begins, DialogEnds after its last
 /// row. A click or the gamepad's Accept that no other listener takes ends the text shown.
 /// </summary>
 public class MAUDialogManager : MonoBehaviour
@@ -116,6 +116,7 @@ public class MAUDialogManager : MonoBehaviour
 			if (current.text != null)
 			{
 				textShown = true;
+				MAUWorld.Instance.UIController.godDialogCanvas.Show(current.text);
 				return;
 			}
 			EndRow();
@@ -126,6 +127,10 @@ public class MAUDialogManager : MonoBehaviour
 
 	private void EndRow()
 	{
+		if (textShown)
+		{
+			MAUWorld.Instance.UIController.godDialogCanvas.Hide();
+		}
 		textShown = false;
 		OnCurrentRowEndsType callback = onCurrentRowEnds;
 		onCurrentRowEnds = null;

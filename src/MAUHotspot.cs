@@ -7,8 +7,15 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class MAUHotspot : MonoBehaviour, IPointerClickHandler
 {
-	// Whether the inventory shows again after acting on it
-	public bool ShowInventory;
+	// Whether the inventory shows again after acting on it, as its script sub-hotspot says
+	public bool ShowInventory
+	{
+		get
+		{
+			CALVETIAScriptSubHotspot subHotspot = MAUHotspotManager.Instance.GetScriptSubHotspot(name);
+			return subHotspot != null && subHotspot.ShowInventory;
+		}
+	}
 	// What opening it shows, if anything
 	public MAUViewport3D viewport;
 

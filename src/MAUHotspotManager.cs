@@ -51,6 +51,14 @@ public class MAUHotspotManager : MonoBehaviour
 		script?.GetType().GetMethod(Prefix + "_" + name)?.Invoke(script, null);
 	}
 
+	// The script's data of sub-hotspot "H_S" in the open scene; null when the script names none
+	public CALVETIAScriptSubHotspot GetScriptSubHotspot(string subHotspot)
+	{
+		string[] names = subHotspot.Split('_', 2);
+		CALVETIAScriptHotspot hotspot = MAUWorld.Instance.Script.GetScreen(Prefix).GetHotspot(names[0]);
+		return names.Length > 1 && hotspot.SubHotspots.TryGetValue(names[1], out CALVETIAScriptSubHotspot found) ? found : null;
+	}
+
 	// Active or not
 	public MAUHotspot GetHotspot(string name)
 	{

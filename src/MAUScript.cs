@@ -5,7 +5,9 @@ using System.Linq;
 /// The script texts, read from a tab-separated file: a header "Screen Hotspot Key Code" followed by
 /// one column a language, then a row a line. Screen "General" holds the general strings by key,
 /// "Info" the info messages by hotspot (the message) and key (the input mode); any other screen
-/// holds rows by hotspot. "\n" in a text or code stands for a line break.
+/// holds rows by hotspot, and its sub-hotspots: a key with no row number names one, and its code
+/// "ShowInventory" says that the bar shows again after acting on it. "\n" in a text or code stands
+/// for a line break.
 /// </summary>
 public class MAUScript
 {
@@ -59,7 +61,15 @@ public class MAUScript
 				MAUInfoMsg.infoMsgRows[cols[1]][cols[2]] = new MAUScriptRow(cols[2], code, texts);
 				break;
 			default:
-				script.GetScreen(cols[0]).GetHotspot(cols[1]).Rows.Add(new MAUScriptRow(cols[2], code, texts));
+				CALVETIAScriptHotspot hotspot = script.GetScreen(cols[0]).GetHotspot(cols[1]);
+				if (cols[2] != string.Empty && !cols[2].Contains('_'))
+				{
+					hotspot.SubHotspots[cols[2]] = new CALVETIAScriptSubHotspot(cols[2]) { Hotspot = hotspot, ShowInventory = code == "ShowInventory" };
+				}
+				else
+				{
+					hotspot.Rows.Add(new MAUScriptRow(cols[2], code, texts));
+				}
 				break;
 			}
 		}

@@ -3,8 +3,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A grid of storyboard elements: one at a time is brought to the front, and a click outside it
-/// sends it back to the grid.
+/// A grid of storyboard elements: one at a time is brought to the front with its dialog row
+/// shown, and a click outside it sends it back to the grid. The element hovered meanwhile is
+/// focused once it is back.
 /// </summary>
 public class MAUStoryBoard : MonoBehaviour
 {
@@ -55,12 +56,18 @@ public class MAUStoryBoard : MonoBehaviour
 		{
 			backingElement.RestoreSiblingPosition();
 			backingElement = null;
+			if (nextFocusedElement != null)
+			{
+				nextFocusedElement.OnPointerEnter(null);
+				nextFocusedElement = null;
+			}
 		}
 	}
 
 	public void BringToFront(MAUStoryBoardElement element)
 	{
 		selectedElement = element;
+		MAUDialogManager.Instance.RunRows(new[] { new MAUDialogManager.DialogRow { text = element.dialogRow } });
 	}
 
 	public void BackToGrid()

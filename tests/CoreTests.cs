@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -43,6 +44,25 @@ public class CoreTests
 		Assert.True(image.enabled);
 		peak.Hide();
 		Assert.False(image.enabled);
+	}
+
+	[Fact]
+	public void APhraseShowsInTheBalloonWithItsTipPlacedByItsWidth()
+	{
+		MAUDialogCanvas canvas = world.UIController.godDialogCanvas;
+		RectTransform peak = canvas.balloonPeak.GetComponent<Image>().rectTransform;
+		world.LanguageManager.CurrentLanguage = "Spanish";
+		Engine.RunFrame(GameHost.FrameTime);
+		MAUDialogManager.Instance.RunRows(world.Script.Credits.GetRowsFromHotspot("CreditsMelvevio").Take(2).Select(r => new MAUDialogManager.DialogRow { text = r }));
+		Engine.RunFrames(2, GameHost.FrameTime);
+		Assert.Equal(("Director del juego", "LiberationSerif"), (canvas.text.text, canvas.text.font.name));
+		// Half the font size a character, times the tip's offset
+		Assert.Equal(18 * 7 * 0.25f, peak.anchoredPosition.x);
+		MAUSL.GoToNextDialogRow();
+		Engine.RunFrames(2, GameHost.FrameTime);
+		Assert.Equal(("Programación", 12 * 7 * 0.25f), (canvas.text.text, peak.anchoredPosition.x));
+		MAUSL.GoToNextDialogRow();
+		Assert.False(canvas.imageBalloon.gameObject.activeSelf || canvas.balloonPeak.GetComponent<Image>().enabled);
 	}
 
 	[Fact]

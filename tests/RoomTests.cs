@@ -134,6 +134,24 @@ public class RoomTests
 		Assert.False(MAUViewportManager.Instance.HasViewportsOpened);
 	}
 
+	// An item taken shows the bar for a time; a sub-hotspot whose script says ShowInventory keeps
+	// it shown after its dialog
+	[Theory]
+	[InlineData("Column", "Column_Text", UIElementState.Visible)]
+	[InlineData("Mirror", "Mirror_TibetBald", UIElementState.Hidden)]
+	public void ScriptDataSaysWhetherTheBarComesBackAfterADialog(string hotspot, string subHotspot, UIElementState state)
+	{
+		Click("Table");
+		Click("Table_Lamp");
+		Run(0.5f);
+		Click(hotspot);
+		Click(subHotspot);
+		Assert.Equal(UIElementState.Hidding, MAUInventoryManager.Instance.CurrentInventory.State);
+		Input.PressMouseButton(0);
+		Run(2.5f);
+		Assert.Equal(state, MAUInventoryManager.Instance.CurrentInventory.State);
+	}
+
 	[Fact]
 	public void TableOpensWithTheDrawerAsSaved()
 	{
@@ -202,10 +220,10 @@ public class RoomTests
 
 		Dialog("TriangleAmp_OnOpen", "Bar");
 		Assert.Equal("Bar", world.UIController.Cursor.ForbiddenItem);
-		Assert.Equal(new[] { 10 }, Dialog("TriangleAmp_OnOpen", "MedallionJohn"));
+		Assert.Equal(new[] { 10, 2 }, Dialog("TriangleAmp_OnOpen", "MedallionJohn"));
 		Assert.Equal("VM_MedallionColumnFail", Viewport.GetComponent<MAUPlayVideo>().Clip);
 		Run(1.1f);
-		Assert.Empty(Dialog("TriangleAmp_OnOpen", "Bar"));
+		Assert.Equal(new[] { 2 }, Dialog("TriangleAmp_OnOpen", "Bar"));
 		Assert.Null(world.UIController.Cursor.ForbiddenItem);
 		Assert.Equal(new[] { 10 }, Dialog("TriangleAmp_OnOpen", "Enable"));
 		Assert.Equal(new[] { 2, 4 }, Dialog("TriangleAmp_OnOpen", "Lamp"));

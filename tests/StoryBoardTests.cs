@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -88,9 +88,11 @@ public class StoryBoardTests
 	{
 		MAUStoryBoardElement element = board.elements[5];
 		int sibling = element.transform.GetSiblingIndex();
-		MAUDialogManager.Instance.RunRows(world.Script.Credits.GetRowsFromHotspot("CreditsMelvevio").Select(r => new MAUDialogManager.DialogRow { text = r }));
+		element.dialogRow = new MAUScriptGeneralString("Element5", new Dictionary<string, string> { ["English"] = "A cave", ["Spanish"] = "Una cueva" });
 		element.OnPointerClick(null);
 		Run(0.6f);
+		Assert.Equal("A cave", world.UIController.godDialogCanvas.text.text);
+		board.elements[6].OnPointerEnter(null);
 		Input.mousePosition = new Vector3(500, 500);
 		Run(0.1f);
 		Assert.True(world.UIController.Cursor.IsHighlighted);
@@ -104,7 +106,8 @@ public class StoryBoardTests
 		Assert.Equal(new Vector2(480, 270), element.Rect.sizeDelta);
 		Assert.Equal(new Vector2(480, -270), element.Rect.anchoredPosition);
 		Assert.Equal(board.shadowedElementsColor, element.shadow.color);
-		Assert.Equal("Programming", MAUDialogManager.Instance.CurrentRow.GetTranslatedText(string.Empty));
+		Assert.False(MAUDialogManager.Instance.IsShowingDialog || world.UIController.godDialogCanvas.imageBalloon.gameObject.activeSelf);
+		Assert.Same(board.elements[6], board.frame.Element);
 		Assert.Same(board.scroll.content, element.transform.parent);
 		Assert.Equal(sibling, element.transform.GetSiblingIndex());
 	}
