@@ -11,13 +11,29 @@ public static class GameHost
 	public const float FrameTime = 1 / 60f;
 
 	/// <summary>
-	/// Starts a new run with the world and what it keeps across scenes: the UI controller and a
-	/// font for each language, the sound controller, saved games, the input reader, the veil, the
-	/// message box, the floating texts, the viewports, the menu windows and the inventory bar.
+	/// Starts a new run: registers the scenes and the inventory item's prefab, then loads KickStart,
+	/// the scene the game starts in.
 	/// </summary>
 	public static MAUWorld BuildWorld()
 	{
 		Engine.Reset();
+		Resources.Register("UI/InventoryItem", () => new GameObject("InventoryItem", typeof(Image), typeof(MAUInventoryItem)));
+		SceneManager.Register("KickStart", BuildKickStart);
+		SceneManager.Register("M04", BuildM04);
+		SceneManager.Register("M03_Well", () => Build<MAUSceneSettings>("SceneSettings"));
+		SceneManager.Register("N06_Cell_Chandelier", () => Build<MAUSceneSettings>("SceneSettings"));
+		SceneManager.LoadScene("KickStart");
+		return MAUWorld.Instance;
+	}
+
+	/// <summary>
+	/// KickStart builds the world and what it keeps across scenes: the UI controller and a font
+	/// for each language, the sound controller and the music, saved games, the input reader, the
+	/// veil, the message box, the floating texts, the viewports, the menu windows and the
+	/// inventory bar.
+	/// </summary>
+	static void BuildKickStart()
+	{
 		GameObject worldObject = new GameObject("World");
 		worldObject.SetActive(false);
 		MAUWorld world = worldObject.AddComponent<MAUWorld>();
@@ -47,14 +63,14 @@ public static class GameHost
 		}, root);
 		menus.windows[MAUMenuWindowManager.Window.Main] = Build<MAUMenuWindow>("Main", null, menus.transform);
 		menus.windows[MAUMenuWindowManager.Window.Graphics] = Build<MAUMenuWindowGraphics>("Graphics", g => g.buttonGroup = Build<MAUMenuButtonGroup>("Qualities", null, root), menus.transform);
-		menus.windows[MAUMenuWindowManager.Window.DemoFinal] = Build<MAUMenuWindowDemoFinalWindow>("DemoFinal", d => d.text = Build<Text>("DemoText", null, root), menus.transform);
+		menus.windows[MAUMenuWindowManager.Window.DemoFinal] = Build<MAUMenuWindowDemoFinalWindow>("DemoFinal", d => d.text = Build<MAUTranslateText>("DemoText", t => t.translate = "PressToContinue", d.transform).GetComponent<Text>(), menus.transform);
 		menus.windows[MAUMenuWindowManager.Window.Credits] = Build<MAUMenuWindowCredits>("Credits", c =>
 		{
-			c.scroll = Build<ScrollRect>("Scroll", null, root);
+			c.scroll = Build<ScrollRect>("Scroll", null, c.transform);
 			c.scroll.content = new GameObject("Content", typeof(RectTransform)).transform as RectTransform;
 			c.scroll.content.SetParent(c.scroll.transform);
-			c.borderFades = new[] { Build<Image>("BorderTop", null, root), Build<Image>("BorderBottom", null, root) };
-			c.raycastTarget = Build<Image>("RaycastTarget", null, root).gameObject;
+			c.borderFades = new[] { Build<Image>("BorderTop", null, c.transform), Build<Image>("BorderBottom", null, c.transform) };
+			c.raycastTarget = Build<Image>("RaycastTarget", null, c.transform).gameObject;
 			c.time = 20;
 			c.settingsBeginVideo = c.endGameBeginVideo = "Credits_Begin";
 			c.settingsEndVideo = c.endGameEndVideo = "Credits_End";
@@ -86,11 +102,13 @@ public static class GameHost
 			v.ViewportButtonsControllerClose = Build<MAUViewportButtonsController>("ViewportButtonClose", null, v.transform);
 		}, root);
 		inventories.inventories = new[] { BuildInventory(root) };
-		Resources.Register("UI/InventoryItem", () => new GameObject("InventoryItem", typeof(Image), typeof(MAUInventoryItem)));
-		SceneManager.Register("M04", BuildM04);
-		SceneManager.Register("M03_Well", () => Build<MAUSceneSettings>("SceneSettings"));
-		SceneManager.Register("N06_Cell_Chandelier", () => Build<MAUSceneSettings>("SceneSettings"));
-		return world;
+		// Set going: it plays once a scene it is available on loads
+		Build<MAUChannelMusic>("Catacombs", m =>
+		{
+			m.fragments = new[] { Resources.Load<AudioClip>("Sounds/Catacombs_1"), Resources.Load<AudioClip>("Sounds/Catacombs_2") };
+			m.scenesAvailableOn = new List<string> { "M04" };
+			m.state = MAUChannel.MAUChannelState.Waiting;
+		}, root);
 	}
 
 	static Transform Point(string name, Vector3 position)
@@ -101,8 +119,8 @@ public static class GameHost
 	}
 
 	/// <summary>
-	/// The room M04: its script and points, the player, the exit block, the ambience and music,
-	/// and the hotspots, those that open a viewport holding their sub-hotspots.
+	/// The room M04: its script and points, the player, the exit block, the ambience, and the
+	/// hotspots, those that open a viewport holding their sub-hotspots.
 	/// </summary>
 	static void BuildM04()
 	{
@@ -130,12 +148,6 @@ public static class GameHost
 		{
 			c.soundType = MAUSoundType.Ambience;
 			c.GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("Sounds/Ambience_M04");
-		});
-		Build<MAUChannelMusic>("Catacombs", m =>
-		{
-			m.soundType = MAUSoundType.Music;
-			m.fragments = new[] { Resources.Load<AudioClip>("Sounds/Catacombs_1"), Resources.Load<AudioClip>("Sounds/Catacombs_2") };
-			m.scenesAvailableOn = new List<string> { "M04" };
 		});
 
 		// The mirror's visions: one at a time is enabled

@@ -16,7 +16,8 @@ public class MAUHotspotManager : MonoBehaviour
 	// The sub-hotspot last acted on
 	public MAUHotspot currentSubHotspot;
 
-	private Dictionary<string, ulong> counts = new Dictionary<string, ulong>();
+	// By "<prefix>_<name>"
+	public Dictionary<string, ulong> Counts { get; } = new Dictionary<string, ulong>();
 	// The actions refused on each sub-hotspot
 	private HashSet<(string action, string subHotspot)> disabledActions = new HashSet<(string, string)>();
 
@@ -30,12 +31,12 @@ public class MAUHotspotManager : MonoBehaviour
 	// Counts in the open scene
 	public ulong GetCount(string name)
 	{
-		return counts.TryGetValue(Prefix + "_" + name, out ulong count) ? count : 0UL;
+		return Counts.TryGetValue(Prefix + "_" + name, out ulong count) ? count : 0UL;
 	}
 
 	public void AddCount(string name)
 	{
-		counts[Prefix + "_" + name] = GetCount(name) + 1UL;
+		Counts[Prefix + "_" + name] = GetCount(name) + 1UL;
 	}
 
 	// The name under which an item's uses on a sub-hotspot count

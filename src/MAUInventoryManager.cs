@@ -66,8 +66,13 @@ public class MAUInventoryManager : MonoBehaviour
 
 	public MAUInventoryItem AddItem(string key, string incidentKey, bool isInfoItem, int player, string[] states)
 	{
-		shownStates[key] = states;
-		return GetInventory(player).AddItem(key, incidentKey, isInfoItem, player);
+		// The bar refuses an item that it holds already
+		MAUInventoryItem item = GetInventory(player).AddItem(key, incidentKey, isInfoItem, player);
+		if (item != null)
+		{
+			shownStates[key] = states;
+		}
+		return item;
 	}
 
 	private MAUInventory GetInventory(int player)

@@ -5,7 +5,8 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Saves the world's incidents to a file under the persistent data path and loads them back.
+/// Saves the world's incidents and the hotspot counts to a file under the persistent data path
+/// and loads them back.
 /// </summary>
 public class MAUSavedGamesManager : MonoBehaviour
 {
@@ -33,7 +34,8 @@ public class MAUSavedGamesManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One incident a line: its name and state, and for a sound its channel's fields.
+	/// One incident per line: its name and state, and for a sound its channel's fields; then one
+	/// count per line, after "Count".
 	/// </summary>
 	public void AutoSaveSceneChanged()
 	{
@@ -47,18 +49,27 @@ public class MAUSavedGamesManager : MonoBehaviour
 			}
 			lines.Add(line);
 		}
+		foreach (KeyValuePair<string, ulong> count in MAUHotspotManager.Instance.Counts)
+		{
+			lines.Add("Count\t" + count.Key + "\t" + count.Value);
+		}
 		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllLines(AutoSavePath, lines);
 	}
 
 	/// <summary>
-	/// Restores the incidents of the autosave, then lets every channel take up its saved state.
+	/// Restores the incidents and counts of the autosave, then lets every channel take up its saved
+	/// state.
 	/// </summary>
 	public void LoadAutoSave()
 	{
 		foreach (string[] parts in File.ReadAllLines(AutoSavePath).Select(l => l.Split('\t')))
 		{
-			if (parts.Length > 2)
+			if (parts[0] == "Count")
+			{
+				MAUHotspotManager.Instance.Counts[parts[1]] = ulong.Parse(parts[2]);
+			}
+			else if (parts.Length > 2)
 			{
 				new MAUIncidentSound(parts[0], new List<string>())
 				{

@@ -74,8 +74,10 @@ public class MAUWorld : MonoBehaviour
 		Veil.gameObject.SetActive(true);
 	}
 
+	// Ends the run that is kept, with the world's objects, and loads the scene the game starts in
 	public void GoToKickStart()
 	{
+		Destroy(gameObject);
 		SceneManager.LoadScene("KickStart");
 	}
 

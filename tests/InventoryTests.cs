@@ -60,6 +60,15 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void ARefusedDuplicateKeepsItsStates()
+	{
+		MAUInventoryItem bar = Take("Bar");
+		Assert.Null(MAUInventoryManager.Instance.AddItem("Bar", "Item_Bar", false, 1, new[] { "Used" }));
+		Run(0.1f);
+		Assert.Equal(0, bar.Position);
+	}
+
+	[Fact]
 	public void RowsRebalanceTheirSlots()
 	{
 		new MAUIncident("Test_Note", new List<string> { "None", "Shown" });
@@ -184,6 +193,28 @@ public class InventoryTests
 		Input.ReleaseButton("DPadRight");
 		Run(1);
 		Assert.Equal(bar, Focused());
+	}
+
+	[Fact]
+	public void TheRTSearchSkipsTheItemInTheViewer()
+	{
+		new MAUIncident("Test_Note", new List<string> { "None", "Shown" });
+		MAUInventoryManager.Instance.AddItem("NoteA", "Test_Note", true, 1, new[] { "Shown" });
+		MAUInventoryManager.Instance.AddItem("NoteB", "Test_Note", true, 1, new[] { "Shown" });
+		Take("NoteA", "Test_Note", "Shown");
+		MAUInventoryItem letter = Take("Letter", "M00_Letter", "WithSeal");
+		Hold("RT");
+		Press("DPadRight");
+		Press("Accept");
+		Press("DPadRight");
+		Assert.Equal(("NoteB", 2), (world.InventoryViewer.CurrentItem.name, letter.Position));
+		Assert.True(letter.transform.localScale.x > 1);
+		Input.ReleaseButton("RT");
+		Take("Letter", "M00_Letter", "None");
+		Run(1);
+		// The last focused position is gone: the nearest below, but the viewer's, is focused
+		Hold("RT");
+		Assert.True(Inventory.GetItem("NoteA").transform.localScale.x > 1);
 	}
 
 	[Fact]

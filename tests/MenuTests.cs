@@ -69,12 +69,28 @@ public class MenuTests
 		world.InputMode = MAUInputMode.GamePad;
 		Menus.Show(MAUMenuWindowManager.Window.Credits);
 		Run(6);
-		Input.PressAnyKey();
-		Run(0.2f);
-		MAUMessaging.Send(GameEvent.GamepadButtonPressed, MAUGamePadButton.Accept);
+		// The first press shows the hints, the second pauses
+		for (int i = 0; i < 2; i++)
+		{
+			Input.PressButton("Accept");
+			Run(0.1f);
+			Input.ReleaseButton("Accept");
+			Run(0.1f);
+		}
 		Assert.True(credits.IsPaused);
 		credits.OnPointerDown(null);
 		Assert.True(credits.IsPaused);
+	}
+
+	[Fact]
+	public void EndGameCreditsEndBackAtKickStart()
+	{
+		Menus.IsShowingEndCredits = true;
+		Menus.Show(MAUMenuWindowManager.Window.Credits);
+		Run(30);
+		Assert.Equal("KickStart", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.True(world == null && MAUWorld.Instance != null);
+		Assert.False(MAUWorld.Instance.UIController.MenuWindowManager.IsShowing);
 	}
 
 	[Fact]

@@ -64,6 +64,19 @@ public class RoomTests
 	}
 
 	[Fact]
+	public void CountsComeBackWithTheAutosave()
+	{
+		MAUSavedGamesManager.Instance.AutoSaveSceneChanged();
+		GameHost.BuildWorld();
+		MAUSavedGamesManager.Instance.LoadAutoSave();
+		File.Delete(autosave);
+		MAUSL.OpenScene("M04|0", false);
+		Run(2.1f);
+		Assert.Equal(2UL, MAUSL.GetActivatedTimes("OnOpen"));
+		Assert.True(File.Exists(autosave));
+	}
+
+	[Fact]
 	public void MirrorShowsTheVisionOfItsOpeningCountAndResetsItsPlayerOnClose()
 	{
 		string[] visions = { "Mirror_TibetBald", "Mirror_JohnScriptorium" };

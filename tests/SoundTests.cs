@@ -21,7 +21,7 @@ public class SoundTests
 
 	static AudioClip Clip(string name) => Resources.Load<AudioClip>("Sounds/" + name);
 
-	MAUChannelMusic Music(string name = "Catacombs") => GameHost.Build<MAUChannelMusic>(name, m =>
+	MAUChannelMusic Music(string name = "Crypt") => GameHost.Build<MAUChannelMusic>(name, m =>
 	{
 		m.fragments = new[] { Clip("Catacombs_1"), Clip("Catacombs_2") };
 		m.minWaitingTime = 1;
@@ -39,7 +39,7 @@ public class SoundTests
 		Assert.Equal("Catacombs_1", music.AudioSource.clip.name);
 		Run(2.5f);
 		Assert.Equal(MAUChannel.MAUChannelState.Waiting, music.state);
-		Assert.InRange(Saved("Catacombs").time, 1, 2);
+		Assert.InRange(Saved("Crypt").time, 1, 2);
 		Run(2);
 		Assert.Equal(MAUChannel.MAUChannelState.Playing, music.state);
 		Assert.Equal("Catacombs_2", music.AudioSource.clip.name);
@@ -55,7 +55,7 @@ public class SoundTests
 		Run(0.5f);
 		SceneManager.LoadScene("M03");
 		Assert.False(music.IsPlaying);
-		Assert.True(Saved("Catacombs").suspended);
+		Assert.True(Saved("Crypt").suspended);
 		Run(5);
 		Assert.Equal(MAUChannel.MAUChannelState.Idle, music.state);
 

@@ -9,7 +9,7 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 
-		public string name { get; set; }
+		public virtual string name { get; set; }
 
 		// A destroyed object compares equal to null, as in the engine
 		public static bool operator ==(Object a, Object b)
@@ -110,7 +110,6 @@ namespace UnityEngine
 		void Attach(Component c)
 		{
 			c.gameObject = this;
-			c.name = name;
 		}
 
 		public Component AddComponent(Type type)
@@ -159,6 +158,13 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+
+		// Its GameObject's, as in the engine
+		public override string name
+		{
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
 
 		public Transform transform => gameObject.transform;
 

@@ -65,7 +65,7 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The host's part presses keys, mouse buttons and named gamepad buttons, and releases those:
-	/// each holds for the next frame.
+	/// each holds for the next frame, and any of them going down is anyKeyDown.
 	/// </summary>
 	public static class Input
 	{
@@ -97,9 +97,9 @@ namespace UnityEngine
 
 		internal static void NextFrame()
 		{
-			anyKeyDown = pressed;
-			pressed = false;
 			(down, nextDown) = (nextDown, down);
+			anyKeyDown = pressed || down.Count > 0;
+			pressed = false;
 			(up, nextUp) = (nextUp, up);
 			nextDown.Clear();
 			nextUp.Clear();
