@@ -1,6 +1,6 @@
 public class MAUAnimatedFloat : MAUAnimatedValue<float>
 {
-	public MAUAnimatedFloat(float from, float to, float time, MAUEasingType easingType = MAUEasingType.Linear) : base(from, to, time, easingType)
+	public MAUAnimatedFloat(float from, float to, float time, MAUEasingType easingType) : base(from, to, time, easingType)
 	{
 	}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MAUAnimatedVector2 : MAUAnimatedValue<Vector2>
 {
-	public MAUAnimatedVector2(Vector2 from, Vector2 to, float time, MAUEasingType easingType = MAUEasingType.Linear) : base(from, to, time, easingType)
+	public MAUAnimatedVector2(Vector2 from, Vector2 to, float time, MAUEasingType easingType) : base(from, to, time, easingType)
 	{
 	}
 

@@ -5,18 +5,17 @@ using UnityEngine;
 /// </summary>
 public class MAUCharacter : MonoBehaviour
 {
-	// Units a second
+	// Units per second
 	public float speed = 2f;
 
 	private Vector3? target;
-	private System.Action onArrived;
 
 	public bool IsMoving => target != null;
 
-	public void MoveTo(Vector3 position, bool arg2, bool arg3, bool arg4, System.Action onArrived)
+	// Every caller passes null for the callback: the walk is watched through IsMoving
+	public void MoveTo(Vector3 position, bool arg2, bool arg3, bool arg4, System.Action unused)
 	{
 		target = position;
-		this.onArrived = onArrived;
 	}
 
 	private void Update()
@@ -29,7 +28,6 @@ public class MAUCharacter : MonoBehaviour
 		if (transform.position == target.Value)
 		{
 			target = null;
-			onArrived?.Invoke();
 		}
 	}
 }

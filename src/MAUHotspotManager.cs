@@ -49,7 +49,10 @@ public class MAUHotspotManager : MonoBehaviour
 	public void RunScript(string name)
 	{
 		MonoBehaviour script = MAUSceneSettings.Instance.script;
-		script?.GetType().GetMethod(Prefix + "_" + name)?.Invoke(script, null);
+		if (script != null)
+		{
+			script.GetType().GetMethod(Prefix + "_" + name)?.Invoke(script, null);
+		}
 	}
 
 	// The script's data of sub-hotspot "H_S" in the open scene; null when the script names none

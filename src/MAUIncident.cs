@@ -6,13 +6,11 @@ using System.Collections.Generic;
 public class MAUIncident
 {
 	public string Name { get; private set; }
-	public List<string> States { get; private set; }
 	public string State { get; set; }
 
 	public MAUIncident(string name, List<string> states)
 	{
 		Name = name;
-		States = states;
 		State = states.Count > 0 ? states[0] : string.Empty;
 		MAUWorld.Instance.RegisterIncident(this);
 	}

@@ -16,7 +16,7 @@ public class MAUInventoryManager : MonoBehaviour
 
 	public static MAUInventoryManager Instance { get; private set; }
 
-	// One a player
+	// One per player
 	public MAUInventory[] inventories;
 	public PlayerButtonsMode playerButtonsMode = PlayerButtonsMode.Single;
 	public FadeEffect fadeEffect = FadeEffect.Basic;
@@ -50,7 +50,7 @@ public class MAUInventoryManager : MonoBehaviour
 		MAUMessaging.RemoveListener(GameEvent.ShowInventory, OnShowInventory);
 	}
 
-	// One item a line: its key, its incident, whether it is an info item, its player, then the
+	// One item per line: its key, its incident, whether it is an info item, its player, then the
 	// incident states in which it shows
 	private void Start()
 	{

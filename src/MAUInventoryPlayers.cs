@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// The players' buttons beside the inventory bar, one a player; clicking the focused one hands
+/// The players' buttons beside the inventory bar, one per player; clicking the focused one hands
 /// control to its player.
 /// </summary>
 public class MAUInventoryPlayers : MonoBehaviour, IPointerClickHandler

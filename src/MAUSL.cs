@@ -217,7 +217,11 @@ public static class MAUSL
 
 	public static void OverlapVideoInViewport(string videoName, MAUViewport3D viewport, bool unused, MAUVideoPlayer.OnVideoFinished onFinished)
 	{
-		MAUPlayVideo player = viewport.GetComponent<MAUPlayVideo>() ?? viewport.gameObject.AddComponent<MAUPlayVideo>();
+		MAUPlayVideo player = viewport.GetComponent<MAUPlayVideo>();
+		if (player == null)
+		{
+			player = viewport.gameObject.AddComponent<MAUPlayVideo>();
+		}
 		player.Play(videoName, false, onFinished);
 	}
 

@@ -10,7 +10,7 @@ public class MAUSceneSettings : MonoBehaviour
 
 	// Its methods are called by name
 	public MonoBehaviour script;
-	// One a player, by number from 1
+	// One per player, by number from 1
 	public MAUCharacter[] players = new MAUCharacter[0];
 	public Transform[] entryPoints = new Transform[0];
 

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Knows the sound channels: the scene's channels by name, and a pool a sound type for sounds
+/// Knows the sound channels: the scene's channels by name, and a pool per sound type for sounds
 /// played once, which grows when all of its channels are busy.
 /// </summary>
 public class MAUSoundController : MonoBehaviour

@@ -7,7 +7,6 @@ public class MAUUIGradient : MonoBehaviour
 {
 	public enum Type
 	{
-		Linear,
 		Radial,
 	}
 

@@ -39,7 +39,7 @@ public class MAUWorld : MonoBehaviour
 		Script = MAUScript.Load(Resources.Load<TextAsset>("Script").text);
 		LanguageManager = new MAULanguageManager { CurrentLanguage = Script.Languages[0] };
 
-		// One incident a line: its name, then its states, the first being the initial one
+		// One incident per line: its name, then its states, the first being the initial one
 		foreach (string line in Resources.Load<TextAsset>("Incidents").text.Split('\n'))
 		{
 			string[] parts = line.Trim().Split('\t');

@@ -3,7 +3,10 @@ using UnityEngine.UI;
 
 public class TweenAlphaUI : Tweener<float>
 {
-	public static Tweener Begin(GameObject gameObject, float duration, float alpha) => Begin<TweenAlphaUI, float>(gameObject, duration, alpha);
+	public static Tweener Begin(GameObject gameObject, float duration, float alpha)
+	{
+		return Begin<TweenAlphaUI, float>(gameObject, duration, alpha);
+	}
 
 	protected internal override float Current
 	{
@@ -15,5 +18,8 @@ public class TweenAlphaUI : Tweener<float>
 		}
 	}
 
-	protected override float Lerp(float a, float b, float factor) => a + (b - a) * factor;
+	protected override float Lerp(float a, float b, float factor)
+	{
+		return a + (b - a) * factor;
+	}
 }

@@ -3,7 +3,10 @@ using UnityEngine.UI;
 
 public class TweenColorUIText : Tweener<Color>
 {
-	public static Tweener Begin(GameObject gameObject, float duration, Color color) => Begin<TweenColorUIText, Color>(gameObject, duration, color);
+	public static Tweener Begin(GameObject gameObject, float duration, Color color)
+	{
+		return Begin<TweenColorUIText, Color>(gameObject, duration, color);
+	}
 
 	protected internal override Color Current
 	{
@@ -11,5 +14,8 @@ public class TweenColorUIText : Tweener<Color>
 		set { GetComponent<Text>().color = value; }
 	}
 
-	protected override Color Lerp(Color a, Color b, float factor) => a + (b - a) * factor;
+	protected override Color Lerp(Color a, Color b, float factor)
+	{
+		return a + (b - a) * factor;
+	}
 }

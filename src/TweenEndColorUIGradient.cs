@@ -2,7 +2,10 @@ using UnityEngine;
 
 public class TweenEndColorUIGradient : Tweener<Color>
 {
-	public static Tweener Begin(GameObject gameObject, float duration, Color color) => Begin<TweenEndColorUIGradient, Color>(gameObject, duration, color);
+	public static Tweener Begin(GameObject gameObject, float duration, Color color)
+	{
+		return Begin<TweenEndColorUIGradient, Color>(gameObject, duration, color);
+	}
 
 	protected internal override Color Current
 	{
@@ -10,5 +13,8 @@ public class TweenEndColorUIGradient : Tweener<Color>
 		set { GetComponent<MAUUIGradient>().EndColor = value; }
 	}
 
-	protected override Color Lerp(Color a, Color b, float factor) => a + (b - a) * factor;
+	protected override Color Lerp(Color a, Color b, float factor)
+	{
+		return a + (b - a) * factor;
+	}
 }

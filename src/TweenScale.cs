@@ -2,7 +2,10 @@ using UnityEngine;
 
 public class TweenScale : Tweener<Vector3>
 {
-	public static Tweener Begin(GameObject gameObject, float duration, Vector3 scale) => Begin<TweenScale, Vector3>(gameObject, duration, scale);
+	public static Tweener Begin(GameObject gameObject, float duration, Vector3 scale)
+	{
+		return Begin<TweenScale, Vector3>(gameObject, duration, scale);
+	}
 
 	protected internal override Vector3 Current
 	{
@@ -10,5 +13,8 @@ public class TweenScale : Tweener<Vector3>
 		set { transform.localScale = value; }
 	}
 
-	protected override Vector3 Lerp(Vector3 a, Vector3 b, float factor) => a + (b - a) * factor;
+	protected override Vector3 Lerp(Vector3 a, Vector3 b, float factor)
+	{
+		return a + (b - a) * factor;
+	}
 }

@@ -2,7 +2,10 @@ using UnityEngine;
 
 public class TweenStartColorUIGradient : Tweener<Color>
 {
-	public static Tweener Begin(GameObject gameObject, float duration, Color color) => Begin<TweenStartColorUIGradient, Color>(gameObject, duration, color);
+	public static Tweener Begin(GameObject gameObject, float duration, Color color)
+	{
+		return Begin<TweenStartColorUIGradient, Color>(gameObject, duration, color);
+	}
 
 	protected internal override Color Current
 	{
@@ -10,5 +13,8 @@ public class TweenStartColorUIGradient : Tweener<Color>
 		set { GetComponent<MAUUIGradient>().StartColor = value; }
 	}
 
-	protected override Color Lerp(Color a, Color b, float factor) => a + (b - a) * factor;
+	protected override Color Lerp(Color a, Color b, float factor)
+	{
+		return a + (b - a) * factor;
+	}
 }

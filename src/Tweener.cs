@@ -11,7 +11,11 @@ public abstract class Tweener : MonoBehaviour
 	// Starts from the current value; duration 0 sets the target at once
 	protected static Tweener Begin<T, TValue>(GameObject gameObject, float duration, TValue to) where T : Tweener<TValue>
 	{
-		T tween = gameObject.GetComponent<T>() ?? gameObject.AddComponent<T>();
+		T tween = gameObject.GetComponent<T>();
+		if (tween == null)
+		{
+			tween = gameObject.AddComponent<T>();
+		}
 		tween.duration = duration;
 		tween.elapsed = 0.0f;
 		tween.enabled = true;
@@ -36,19 +40,4 @@ public abstract class Tweener : MonoBehaviour
 	}
 
 	protected abstract void Apply(float factor);
-}
-
-public abstract class Tweener<TValue> : Tweener
-{
-	internal TValue from;
-	internal TValue to;
-
-	protected internal abstract TValue Current { get; set; }
-
-	protected abstract TValue Lerp(TValue a, TValue b, float factor);
-
-	protected override void Apply(float factor)
-	{
-		Current = Lerp(from, to, factor);
-	}
 }

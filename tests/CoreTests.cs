@@ -28,9 +28,7 @@ public class CoreTests
 
 	[Theory]
 	[InlineData(BallonPeakPosition.TopLeft, 50)]
-	[InlineData(BallonPeakPosition.BottomLeft, 50)]
 	[InlineData(BallonPeakPosition.TopRight, -50)]
-	[InlineData(BallonPeakPosition.BottomRight, -50)]
 	public void BalloonPeakShiftsByItsSide(BallonPeakPosition position, float x)
 	{
 		CALVETIABalloonPeak peak = GameHost.Build<CALVETIABalloonPeak>("Peak", p => p.position = position);

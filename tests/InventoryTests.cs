@@ -3,15 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Frames;
 
-public class InventoryTests
+public class InventoryTests : IDisposable
 {
 	readonly MAUWorld world = GameHost.BuildWorld();
 	readonly List<GameEvent> events = new List<GameEvent>();
+	readonly MAUMessaging.Callback record;
 
 	MAUInventory Inventory => MAUInventoryManager.Instance.CurrentInventory;
 
-	static void Run(float seconds) => Engine.RunFrames((int) Math.Round(seconds * 10), 0.1f);
 
 	MAUInventoryItem Take(string key, string incident = null, string state = "Taken")
 	{
@@ -23,10 +24,15 @@ public class InventoryTests
 	public InventoryTests()
 	{
 		Run(0.1f);
-		foreach (GameEvent e in new[] { GameEvent.InventoryOpened, GameEvent.InventoryClosed })
-		{
-			MAUMessaging.AddListener(e, (g, p) => { events.Add(g); return false; });
-		}
+		record = (g, p) => { events.Add(g); return false; };
+		MAUMessaging.AddListener(GameEvent.InventoryOpened, record);
+		MAUMessaging.AddListener(GameEvent.InventoryClosed, record);
+	}
+
+	public void Dispose()
+	{
+		MAUMessaging.RemoveListener(GameEvent.InventoryOpened, record);
+		MAUMessaging.RemoveListener(GameEvent.InventoryClosed, record);
 	}
 
 	[Fact]

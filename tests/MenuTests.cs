@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Frames;
 
 public class MenuTests
 {
@@ -18,7 +19,6 @@ public class MenuTests
 		world = GameHost.BuildWorld();
 	}
 
-	static void Run(float seconds) => Engine.RunFrames((int) Math.Round(seconds * 10), 0.1f);
 
 	T Window<T>(MAUMenuWindowManager.Window window) where T : MAUMenuWindow => (T) Menus.windows[window];
 

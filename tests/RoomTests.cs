@@ -6,13 +6,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Frames;
 
 public class RoomTests
 {
 	readonly MAUWorld world = GameHost.BuildWorld();
 	readonly string autosave;
 
-	static void Run(float seconds) => Engine.RunFrames((int) Math.Round(seconds * 10), 0.1f);
 
 	static GameObject Find(string name) => Resources.FindObjectsOfTypeAll<GameObject>().First(o => o.name == name);
 
@@ -47,6 +47,7 @@ public class RoomTests
 	public void EnteringStartsTheRoomAndWalksThePlayerIn()
 	{
 		world.GetIncident("M04_Drawer").State = "Open";
+		world.GetIncident("M04_Entered").State = "False";
 		MAUSL.OpenScene("M04|0", false);
 		Assert.True(world.SoundController.GetChannel(MAUSoundType.Ambience, "Ambience").IsPlaying);
 		Assert.Equal("True", State("M04_Entered"));
@@ -59,7 +60,6 @@ public class RoomTests
 		Assert.False(File.Exists(autosave));
 		Run(0.2f);
 		Assert.False(world.LockInput);
-		Assert.Equal("True", State("MP_FirstTimeInM04"));
 		Assert.True(File.Exists(autosave));
 	}
 

@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Frames;
 
 public class SoundTests
 {
@@ -17,7 +18,6 @@ public class SoundTests
 		SceneManager.Register("M03", () => { });
 	}
 
-	static void Run(float seconds) => Engine.RunFrames((int) Math.Round(seconds * 10), 0.1f);
 
 	static AudioClip Clip(string name) => Resources.Load<AudioClip>("Sounds/" + name);
 

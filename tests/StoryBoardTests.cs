@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Frames;
 
 public class StoryBoardTests
 {
@@ -33,7 +34,6 @@ public class StoryBoardTests
 		Run(0.1f);
 	}
 
-	static void Run(float seconds) => Engine.RunFrames((int) Math.Round(seconds * 10), 0.1f);
 
 	[Fact]
 	public void LayoutPlacesElementsAndStaggersTheLastRows()

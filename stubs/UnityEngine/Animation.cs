@@ -27,11 +27,17 @@ namespace UnityEngine
 		public void Play(string stateName)
 		{
 			if (current != null)
+			{
 				foreach (StateMachineBehaviour b in states[current])
+				{
 					b.OnStateExit(this, new AnimatorStateInfo(), 0);
+				}
+			}
 			current = stateName;
 			foreach (StateMachineBehaviour b in states[current])
+			{
 				b.OnStateEnter(this, new AnimatorStateInfo(), 0);
+			}
 		}
 
 		// Layers and the time within a state are the renderer's part
@@ -47,7 +53,9 @@ namespace UnityEngine
 		private void Update()
 		{
 			if (current == null)
+			{
 				return;
+			}
 			foreach (StateMachineBehaviour b in states[current])
 			{
 				b.OnStateUpdate(this, new AnimatorStateInfo(), 0);

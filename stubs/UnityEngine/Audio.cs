@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		public float length { get; internal set; }
 
-		// Reads the length from a WAV file's header: data bytes / bytes a second
+		// Reads the length from a WAV file's header: data bytes / bytes per second
 		internal static AudioClip FromWav(string name, string file)
 		{
 			using BinaryReader reader = new BinaryReader(File.OpenRead(file));
@@ -60,14 +60,20 @@ namespace UnityEngine
 		private void Update()
 		{
 			if (!isPlaying)
+			{
 				return;
+			}
 			time += Time.deltaTime;
 			if (time >= clip.length)
 			{
 				if (loop)
+				{
 					time -= clip.length;
+				}
 				else
+				{
 					Stop();
+				}
 			}
 		}
 	}

@@ -43,7 +43,9 @@ namespace UnityEngine
 				Call("Awake");
 			}
 			if (enabled && gameObject.activeInHierarchy && !destroyed)
+			{
 				Call("OnEnable");
+			}
 		}
 
 		internal void Die()
@@ -52,7 +54,9 @@ namespace UnityEngine
 			CancelInvoke();
 			Engine.behaviours.Remove(this);
 			if (awoken)
+			{
 				Call("OnDestroy");
+			}
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -66,13 +70,17 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine)
 		{
 			if (routine != null)
+			{
 				routine.Finish();
+			}
 		}
 
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this).ToArray())
+			{
 				c.Finish();
+			}
 		}
 
 		public void Invoke(string methodName, float time)
@@ -126,11 +134,13 @@ namespace UnityEngine
 			resumeTime = 0;
 			waitingFor = null;
 			if (current is WaitForSeconds wait)
+			{
 				resumeTime = Time.time + wait.seconds;
+			}
 			else if (current is Coroutine nested)
+			{
 				waitingFor = nested;
-			else if (current is IEnumerator inner)
-				waitingFor = owner.StartCoroutine(inner);
+			}
 		}
 
 		internal void Finish()
@@ -176,24 +186,32 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
 				if (Running(mb) && mb.started)
+				{
 					mb.Call("Update");
+				}
 			}
 			foreach (Invocation i in invokes.Where(i => i.due <= Time.time).ToArray())
 			{
 				if (invokes.Remove(i) && !i.owner.destroyed)
+				{
 					i.owner.Call(i.method);
+				}
 			}
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.Ready)
+				{
 					c.Step();
+				}
 			}
 		}
 
 		public static void RunFrames(int frames, float deltaTime)
 		{
 			for (int i = 0; i < frames; i++)
+			{
 				RunFrame(deltaTime);
+			}
 		}
 
 		/// <summary>
@@ -202,7 +220,9 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.AsEnumerable().Reverse().ToArray())
+			{
 				Object.Destroy(go);
+			}
 			coroutines.Clear();
 			invokes.Clear();
 			Time.time = 0;

@@ -21,11 +21,9 @@ namespace UnityEngine
 
 		public static bool operator !=(Object a, Object b) => !(a == b);
 
-		public static implicit operator bool(Object o) => o != null;
-
 		public static void DontDestroyOnLoad(Object target)
 		{
-			((target as Component)?.gameObject ?? (GameObject) target).keptOnLoad = true;
+			((GameObject) target).keptOnLoad = true;
 		}
 
 		// Only registered prefabs can be instantiated here
@@ -39,20 +37,28 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			if (obj == null)
+			{
 				return;
+			}
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.children.ToArray())
+				{
 					Destroy(child.gameObject);
+				}
 				foreach (Component c in go.components.ToArray())
+				{
 					Destroy(c);
+				}
 				go.transform.SetParent(null);
 				Engine.objects.Remove(go);
 			}
 			else if (obj is Component c)
 			{
 				if (c is MonoBehaviour mb)
+				{
 					mb.Die();
+				}
 				c.gameObject.components.Remove(c);
 			}
 			obj.destroyed = true;
@@ -86,25 +92,31 @@ namespace UnityEngine
 			components.Add(transform);
 			Engine.objects.Add(this);
 			foreach (Type t in componentTypes)
+			{
 				AddComponent(t);
+			}
 		}
 
 		public bool activeSelf => active;
 
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-		public GameObject gameObject => this;
-
 		public void SetActive(bool value)
 		{
 			if (active == value)
+			{
 				return;
+			}
 			bool was = activeInHierarchy;
 			active = value;
 			if (!was && activeInHierarchy)
+			{
 				transform.Activated();
+			}
 			else if (was && !activeInHierarchy)
+			{
 				transform.Deactivated();
+			}
 		}
 
 		void Attach(Component c)
@@ -119,7 +131,9 @@ namespace UnityEngine
 				if (typeof(Transform).IsAssignableFrom(req.type))
 				{
 					if (!req.type.IsInstanceOfType(transform))
+					{
 						ReplaceTransform((Transform) Activator.CreateInstance(req.type));
+					}
 				}
 				else if (GetComponent(req.type) == null)
 				{
@@ -135,7 +149,9 @@ namespace UnityEngine
 			Attach(c);
 			components.Add(c);
 			if (c is MonoBehaviour mb && activeInHierarchy)
+			{
 				mb.Activate();
+			}
 			return c;
 		}
 
@@ -185,10 +201,14 @@ namespace UnityEngine
 			set
 			{
 				if (isEnabled == value)
+				{
 					return;
+				}
 				isEnabled = value;
 				if (value && this is MonoBehaviour mb && gameObject.activeInHierarchy)
+				{
 					mb.Activate();
+				}
 			}
 		}
 	}
@@ -201,11 +221,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
 
-		public Transform parent
-		{
-			get { return parentTransform; }
-			set { SetParent(value); }
-		}
+		public Transform parent => parentTransform;
 
 		public Vector3 position
 		{
@@ -220,9 +236,13 @@ namespace UnityEngine
 			parentTransform = newParent;
 			newParent?.children.Add(this);
 			if (!was && gameObject.activeInHierarchy)
+			{
 				Activated();
+			}
 			else if (was && !gameObject.activeInHierarchy)
+			{
 				Deactivated();
+			}
 		}
 
 		public Transform FindChild(string childName) => children.FirstOrDefault(c => c.gameObject.name == childName);
@@ -232,7 +252,9 @@ namespace UnityEngine
 		public void SetSiblingIndex(int index)
 		{
 			if (parentTransform == null)
+			{
 				return;
+			}
 			List<Transform> list = parentTransform.children;
 			list.Remove(this);
 			list.Insert(Math.Clamp(index, 0, list.Count), this);
@@ -244,26 +266,40 @@ namespace UnityEngine
 			localScale = other.localScale;
 			parentTransform = other.parentTransform;
 			if (parentTransform != null)
+			{
 				parentTransform.children[parentTransform.children.IndexOf(other)] = this;
+			}
 			children = other.children;
 		}
 
 		internal void Activated()
 		{
 			foreach (MonoBehaviour mb in gameObject.components.OfType<MonoBehaviour>().ToArray())
+			{
 				mb.Activate();
+			}
 			foreach (Transform child in children.ToArray())
+			{
 				if (child.gameObject.activeSelf)
+				{
 					child.Activated();
+				}
+			}
 		}
 
 		internal void Deactivated()
 		{
 			foreach (MonoBehaviour mb in gameObject.components.OfType<MonoBehaviour>().ToArray())
+			{
 				mb.StopAllCoroutines();
+			}
 			foreach (Transform child in children.ToArray())
+			{
 				if (child.gameObject.activeSelf)
+				{
 					child.Deactivated();
+				}
+			}
 		}
 	}
 

@@ -16,18 +16,12 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
 	}
 
 	public static class Random
 	{
 		static System.Random random = new System.Random();
-
-		public static void InitState(int seed)
-		{
-			random = new System.Random(seed);
-		}
 
 		public static float value => (float) random.NextDouble();
 

@@ -38,9 +38,13 @@ namespace UnityEngine.SceneManagement
 		{
 			int index = scenes.FindIndex(s => s.name == sceneName);
 			if (index < 0)
+			{
 				throw new ArgumentException("Scene not registered: " + sceneName);
+			}
 			foreach (GameObject go in Engine.objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToArray())
+			{
 				Object.Destroy(go);
+			}
 			active = new Scene { name = sceneName, buildIndex = index };
 			scenes[index].build();
 			sceneLoaded?.Invoke(active, LoadSceneMode.Single);

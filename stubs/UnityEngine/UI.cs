@@ -29,7 +29,9 @@ namespace UnityEngine.UI
 		public void SetNativeSize()
 		{
 			if (sprite != null)
+			{
 				rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
+			}
 		}
 	}
 
@@ -56,7 +58,6 @@ namespace UnityEngine.UI
 	{
 		public enum FitMode
 		{
-			Unconstrained,
 			PreferredSize,
 		}
 
@@ -69,9 +70,13 @@ namespace UnityEngine.UI
 			string[] lines = (text.text ?? string.Empty).Split('\n');
 			Vector2 size = text.rectTransform.sizeDelta;
 			if (horizontalFit == FitMode.PreferredSize)
+			{
 				size.x = lines.Max(l => l.Length) * text.fontSize * 0.5f;
+			}
 			if (verticalFit == FitMode.PreferredSize)
+			{
 				size.y = lines.Length * text.fontSize * text.lineSpacing;
+			}
 			text.rectTransform.sizeDelta = size;
 		}
 	}
@@ -92,7 +97,6 @@ namespace UnityEngine.EventSystems
 {
 	public class PointerEventData
 	{
-		public Vector2 position { get; set; }
 	}
 
 	public interface IPointerDownHandler
