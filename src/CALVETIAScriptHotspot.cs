@@ -7,7 +7,7 @@ public class CALVETIAScriptHotspot
 {
 	public string Name { get; private set; }
 	public List<MAUScriptRow> Rows { get; private set; } = new List<MAUScriptRow>();
-	// By name
+	// The sub-hotspots are kept by name.
 	public Dictionary<string, CALVETIAScriptSubHotspot> SubHotspots { get; private set; } = new Dictionary<string, CALVETIAScriptSubHotspot>();
 
 	public CALVETIAScriptHotspot(string name)

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class MAUButtonsMapping : MonoBehaviour
 {
-	// The trigger held down, LT or RT; null when none is
+	// It holds the trigger held down, LT or RT, and is null when none is.
 	public static MAUGamePadButton? triggerButtonPressed;
 
 	private void Update()

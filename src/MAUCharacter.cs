@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class MAUCharacter : MonoBehaviour
 {
-	// Units per second
+	// The speed is in units per second.
 	public float speed = 2f;
 
 	private Vector3? target;
 
 	public bool IsMoving => target != null;
 
-	// Every caller passes null for the callback: the walk is watched through IsMoving
+	// Every caller passes null for the callback; the walk is watched through IsMoving.
 	public void MoveTo(Vector3 position, bool arg2, bool arg3, bool arg4, System.Action unused)
 	{
 		target = position;

@@ -8,7 +8,7 @@ public class MAUCursor : MonoBehaviour
 	public bool IsHighlighted { get; private set; }
 	public bool IsShowingClose { get; private set; }
 	public float forbiddenTime = 1f;
-	// The item shown as forbidden, for forbiddenTime
+	// It holds the item shown as forbidden, for forbiddenTime.
 	public string ForbiddenItem { get; private set; }
 
 	public void Highlight()

@@ -9,10 +9,10 @@ using UnityEngine.UI;
 public class MAUDialogCanvas : MonoBehaviour
 {
 	public Image imageBalloon;
-	// On the balloon, sized to its text
+	// The text sits on the balloon and is sized to its content.
 	public Text text;
 	public CALVETIABalloonPeak balloonPeak;
-	// The tip's offset, a part of the balloon's width
+	// The tip's offset is a part of the balloon's width.
 	public float peakOffset = 0.25f;
 
 	private Coroutine placingPeak;
@@ -35,7 +35,7 @@ public class MAUDialogCanvas : MonoBehaviour
 		placingPeak = StartCoroutine(PlacePeak());
 	}
 
-	// The text is sized in the frame after it is set
+	// The text is sized in the frame after it is set.
 	private IEnumerator PlacePeak()
 	{
 		yield return null;

@@ -4,8 +4,9 @@ using UnityEngine;
 
 /// <summary>
 /// Runs dialog rows in order: a row's method first, then its text if the row is still kept,
-/// shown in the dialog balloon until GoToNextDialogRow. DialogStarts when a dialog begins, DialogEnds after its last
-/// row. A click or the gamepad's Accept that no other listener takes ends the text shown.
+/// shown in the dialog balloon until GoToNextDialogRow. DialogStarts is sent when a dialog
+/// begins, DialogEnds after its last row. A click or the gamepad's Accept that no other listener
+/// takes ends the text shown.
 /// </summary>
 public class MAUDialogManager : MonoBehaviour
 {
@@ -25,14 +26,14 @@ public class MAUDialogManager : MonoBehaviour
 	private bool textShown;
 	private OnCurrentRowEndsType onCurrentRowEnds;
 
-	// The text shown
+	// It holds the text shown.
 	public MAUScriptRow CurrentRow => textShown ? current.text : null;
 
 	public bool IsWorking => current != null;
 
 	public bool IsShowingDialog => textShown;
 
-	// A conversation: a dialog with texts still to come after the one shown
+	// A conversation is a dialog with texts still to come after the one shown.
 	public bool IsShowingConversation => textShown && rows.Any(r => r.text != null);
 
 	private void Awake()
@@ -68,13 +69,13 @@ public class MAUDialogManager : MonoBehaviour
 		}
 	}
 
-	// Right after the current row
+	// The rows are inserted right after the current row.
 	public void InsertRows(IEnumerable<DialogRow> dialogRows)
 	{
 		rows.InsertRange(0, dialogRows);
 	}
 
-	// Only the texts of these rows are left to show
+	// Only the texts of these rows are left to show.
 	public void KeepPhrase(int[] numbers)
 	{
 		foreach (DialogRow row in rows.Append(current).Where(r => !numbers.Contains(r.number)))
@@ -96,7 +97,7 @@ public class MAUDialogManager : MonoBehaviour
 		onCurrentRowEnds = callback;
 	}
 
-	// The text shown ends and the next rows run
+	// The text shown ends and the next rows run.
 	public void GoToNextDialogRow()
 	{
 		if (textShown)

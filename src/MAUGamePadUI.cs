@@ -5,6 +5,6 @@ using UnityEngine;
 /// </summary>
 public class MAUGamePadUI : MonoBehaviour
 {
-	// The small A shown on the item or balloon that A acts on
+	// The small A is shown on the item or balloon that A acts on.
 	public MAUGamePadIcon MiniA;
 }

@@ -7,7 +7,8 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class MAUHotspot : MonoBehaviour, IPointerClickHandler
 {
-	// Whether the inventory shows again after acting on it, as its script sub-hotspot says
+	// It tells whether the inventory shows again after acting on it, as its script
+	// sub-hotspot says.
 	public bool ShowInventory
 	{
 		get
@@ -16,7 +17,7 @@ public class MAUHotspot : MonoBehaviour, IPointerClickHandler
 			return subHotspot != null && subHotspot.ShowInventory;
 		}
 	}
-	// What opening it shows, if anything
+	// It holds the viewport that opening it shows, if any.
 	public MAUViewport3D viewport;
 
 	/// <summary>

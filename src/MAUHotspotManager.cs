@@ -13,12 +13,12 @@ public class MAUHotspotManager : MonoBehaviour
 {
 	public static MAUHotspotManager Instance { get; private set; }
 
-	// The sub-hotspot last acted on
+	// It holds the sub-hotspot last acted on.
 	public MAUHotspot currentSubHotspot;
 
-	// By "<prefix>_<name>"
+	// The counts are kept by "<prefix>_<name>".
 	public Dictionary<string, ulong> Counts { get; } = new Dictionary<string, ulong>();
-	// The actions refused on each sub-hotspot
+	// It holds the actions refused on each sub-hotspot.
 	private HashSet<(string action, string subHotspot)> disabledActions = new HashSet<(string, string)>();
 
 	private static string Prefix => SceneManager.GetActiveScene().name.Split('_')[0];
@@ -28,7 +28,7 @@ public class MAUHotspotManager : MonoBehaviour
 		Instance = this;
 	}
 
-	// Counts in the open scene
+	// The counts are those of the open scene.
 	public ulong GetCount(string name)
 	{
 		return Counts.TryGetValue(Prefix + "_" + name, out ulong count) ? count : 0UL;
@@ -39,13 +39,13 @@ public class MAUHotspotManager : MonoBehaviour
 		Counts[Prefix + "_" + name] = GetCount(name) + 1UL;
 	}
 
-	// The name under which an item's uses on a sub-hotspot count
+	// It gives the name under which an item's uses on a sub-hotspot count.
 	public static string ItemUse(string item, string subHotspot)
 	{
 		return item + ">" + subHotspot;
 	}
 
-	// Runs the room script's method <prefix>_<name>, when it has one
+	// It runs the room script's method <prefix>_<name>, when it has one.
 	public void RunScript(string name)
 	{
 		MonoBehaviour script = MAUSceneSettings.Instance.script;
@@ -55,7 +55,8 @@ public class MAUHotspotManager : MonoBehaviour
 		}
 	}
 
-	// The script's data of sub-hotspot "H_S" in the open scene; null when the script names none
+	// It gives the script's data of sub-hotspot "H_S" in the open scene, or null when the
+	// script names none.
 	public CALVETIAScriptSubHotspot GetScriptSubHotspot(string subHotspot)
 	{
 		string[] names = subHotspot.Split('_', 2);
@@ -63,7 +64,7 @@ public class MAUHotspotManager : MonoBehaviour
 		return names.Length > 1 && hotspot.SubHotspots.TryGetValue(names[1], out CALVETIAScriptSubHotspot found) ? found : null;
 	}
 
-	// Active or not
+	// The hotspot is found whether it is active or not.
 	public MAUHotspot GetHotspot(string name)
 	{
 		return Resources.FindObjectsOfTypeAll<MAUHotspot>().First(h => h.gameObject.name == name);
@@ -144,7 +145,7 @@ public class MAUHotspotManager : MonoBehaviour
 		MAUDialogManager.Instance.RunRows(rows.OrderBy(r => r.number));
 	}
 
-	// Whether the action name is the action, or item keys joined that hold it
+	// It tells whether the action name is the action, or item keys joined that hold it.
 	private static bool Joins(string name, string action)
 	{
 		if (name == action)

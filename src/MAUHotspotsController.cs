@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MAUHotspotsController : MonoBehaviour
 {
-	// Shows the markers over the viewport
+	// It shows the markers over the viewport.
 	public void Show(MAUViewport3D viewport, MAUHotspot focus)
 	{
 		transform.SetParent(viewport.transform);

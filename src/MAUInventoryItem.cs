@@ -11,7 +11,7 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 	public float highlightScale = 1.2f;
 
 	public string Key { get; private set; }
-	// Its index in its row, or -1 while not placed
+	// It holds its index in its row, or -1 while it is not placed.
 	public int Position = -1;
 	public bool IsInfoItem { get; private set; }
 	public int NumberOfPlayer { get; private set; }
@@ -27,7 +27,7 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 		NumberOfPlayer = numberOfPlayer;
 	}
 
-	// Null when its incident doesn't exist
+	// The status is null when its incident doesn't exist.
 	public MAUInventoryItemStatus GetCurrentStatus()
 	{
 		MAUIncident incident = MAUWorld.Instance.GetIncident(IncidentKey);
@@ -49,7 +49,7 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 		return Position.CompareTo(other.Position);
 	}
 
-	// An info item shows in the viewer; another is chosen to use with a hotspot
+	// An info item shows in the viewer; another is chosen to use with a hotspot.
 	public void DoClick()
 	{
 		if (IsInfoItem)
@@ -62,7 +62,7 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 		}
 	}
 
-	// A click acts as the gamepad's Accept on the focused item
+	// A click acts as the gamepad's Accept does on the focused item.
 	public void OnPointerClick(PointerEventData eventData)
 	{
 		if (!MAUWorld.Instance.LockInput)
@@ -71,7 +71,7 @@ public class MAUInventoryItem : MonoBehaviour, IComparable<MAUInventoryItem>, IP
 		}
 	}
 
-	// One item of a row is highlighted at a time
+	// One item of a row is highlighted at a time.
 	public void OnPointerEnter(PointerEventData eventData)
 	{
 		foreach (MAUInventoryItem item in transform.parent.GetComponentsInChildren<MAUInventoryItem>())

@@ -16,7 +16,7 @@ public class MAUInventoryManager : MonoBehaviour
 
 	public static MAUInventoryManager Instance { get; private set; }
 
-	// One per player
+	// There is one inventory per player.
 	public MAUInventory[] inventories;
 	public PlayerButtonsMode playerButtonsMode = PlayerButtonsMode.Single;
 	public FadeEffect fadeEffect = FadeEffect.Basic;
@@ -25,18 +25,18 @@ public class MAUInventoryManager : MonoBehaviour
 	public MAUEasingType animationInventoryShowEase = MAUEasingType.EaseOut;
 	public MAUEasingType animationInventoryHideEase = MAUEasingType.EaseIn;
 	public MAUEasingType inventoryAnisEase = MAUEasingType.EaseInOut;
-	// The inventories ignore the gamepad while true
+	// The inventories ignore the gamepad while it is true.
 	public bool Lock;
-	// True while an item is being taken: the bar shows even during a dialog
+	// It is true while an item is being taken, so that the bar shows even during a dialog.
 	public bool TakingItem { get; set; }
-	// How long the bar shows an item taken
+	// It is how long the bar shows an item taken.
 	public float takeItemShowTime = 2f;
 
 	public MAUItemToUseWithWindowController UseWindowController { get; } = new MAUItemToUseWithWindowController();
 
 	public MAUInventory CurrentInventory => GetInventory(MAUWorld.Instance.CurrentPlayerControl);
 
-	// The incident states in which each item shows
+	// It holds the incident states in which each item shows.
 	private Dictionary<string, string[]> shownStates = new Dictionary<string, string[]>();
 
 	private void Awake()
@@ -50,8 +50,8 @@ public class MAUInventoryManager : MonoBehaviour
 		MAUMessaging.RemoveListener(GameEvent.ShowInventory, OnShowInventory);
 	}
 
-	// One item per line: its key, its incident, whether it is an info item, its player, then the
-	// incident states in which it shows
+	// The list has one item per line: its key, its incident, whether it is an info item, its
+	// player, then the incident states in which it shows.
 	private void Start()
 	{
 		foreach (string line in Resources.Load<TextAsset>("Items").text.Split('\n'))
@@ -66,7 +66,7 @@ public class MAUInventoryManager : MonoBehaviour
 
 	public MAUInventoryItem AddItem(string key, string incidentKey, bool isInfoItem, int player, string[] states)
 	{
-		// The bar refuses an item that it holds already
+		// The bar refuses an item that it holds already.
 		MAUInventoryItem item = GetInventory(player).AddItem(key, incidentKey, isInfoItem, player);
 		if (item != null)
 		{
@@ -82,7 +82,7 @@ public class MAUInventoryManager : MonoBehaviour
 
 	public IEnumerable<string> ItemKeys => shownStates.Keys;
 
-	// Its incident moves to the first state in which it shows, and the bar shows it for a time
+	// Its incident moves to the first state in which it shows, and the bar shows it for a time.
 	public void TakeItem(string key)
 	{
 		MAUInventoryItem item = inventories.Select(i => i.GetItem(key)).First(i => i != null);

@@ -12,7 +12,7 @@ public class MAUInventoryPlayers : MonoBehaviour, IPointerClickHandler
 	public MAUInventory inventory;
 	public Image[] buttons;
 	public float swapTime = 0.3f;
-	// The index of the focused button, -1 for none
+	// It holds the index of the focused button, or -1 for none.
 	public int focused = -1;
 
 	public bool SwappingPlayer { get; private set; }
@@ -53,7 +53,7 @@ public class MAUInventoryPlayers : MonoBehaviour, IPointerClickHandler
 		}
 	}
 
-	// Disabled buttons fade to the inventory's alpha and ignore clicks
+	// Disabled buttons fade to the inventory's alpha and ignore clicks.
 	public void SetInteractable(bool value)
 	{
 		interactable = value;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MAUInventoryViewer : MonoBehaviour
 {
-	// The item shown, named by its key
+	// The item shown is named by its key.
 	public GameObject CurrentItem { get; private set; }
 
 	public void Show(MAUInventoryItem item)

@@ -15,7 +15,7 @@ public class MAUMenuWindowManager : MonoBehaviour
 		DemoFinal,
 	}
 
-	// Set by the scene
+	// The windows are set by the scene.
 	public Dictionary<Window, MAUMenuWindow> windows = new Dictionary<Window, MAUMenuWindow>();
 	public GameObject buttonClose;
 	public GameObject buttonBack;
@@ -39,7 +39,7 @@ public class MAUMenuWindowManager : MonoBehaviour
 		MAUMessaging.RemoveListener(GameEvent.GamepadButtonPressed, OnGamepadButtonPressed);
 	}
 
-	// Whether a window is shown
+	// It tells whether a window is shown.
 	public bool IsShowing => current != null;
 
 	public void Show(Window window)

@@ -43,7 +43,7 @@ public static class MAUMessaging
 		{
 			listeners[gameEvent] = list = new List<Listener>();
 		}
-		// After those of the same or higher priority
+		// The listener goes after those of the same or higher priority.
 		int index = list.FindLastIndex(l => l.priority >= priority) + 1;
 		list.Insert(index, new Listener { callback = callback, priority = priority, once = once });
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MAUPlayVideo : MonoBehaviour
 {
-	// The video playing, null when none
+	// It holds the video playing, or null when none is.
 	public string Clip { get; private set; }
 
 	private bool loop;

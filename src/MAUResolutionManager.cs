@@ -16,7 +16,7 @@ public static class MAUResolutionManager
 
 	public static AspectRatio aspectRatio => (float) Screen.width / Screen.height < 1.5f ? AspectRatio._4_3 : AspectRatio._16_9;
 
-	// From the bottom left of the reference area
+	// The position is taken from the bottom left of the reference area.
 	public static Vector3 GetMousePositionUsingReferenceResolution()
 	{
 		return new Vector3(Input.mousePosition.x / Scale, Input.mousePosition.y / Scale - ExtraBottomSpace, 0.0f);

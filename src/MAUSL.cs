@@ -102,7 +102,7 @@ public static class MAUSL
 		}
 	}
 
-	// In seconds, from the video's placeholder in Resources/Videos
+	// The length is in seconds, from the video's placeholder in Resources/Videos.
 	public static float GetVideoLength(string videoName)
 	{
 		return float.Parse(Resources.Load<TextAsset>("Videos/" + videoName).text, CultureInfo.InvariantCulture);
@@ -150,7 +150,7 @@ public static class MAUSL
 		MAUWorld.Instance.UIController.Cursor.ShowForbidden(item);
 	}
 
-	// Openings count as "H_OnOpen", the scene's as "OnOpen"
+	// Openings count as "H_OnOpen", and the scene's as "OnOpen".
 	public static ulong GetActivatedTimes(string name)
 	{
 		return MAUHotspotManager.Instance.GetCount(name);
@@ -161,7 +161,7 @@ public static class MAUSL
 		return MAUHotspotManager.Instance.GetCount(MAUHotspotManager.ItemUse(item, subHotspot));
 	}
 
-	// The uses of all those items together, and of each
+	// It gives the uses of all those items together, and of each.
 	public static ulong Item_GetUsedTimesWithMultiple(string subHotspot, out Dictionary<string, int> counts, string[] items)
 	{
 		counts = items.ToDictionary(i => i, i => (int) Item_GetUsedTimesWith(i, subHotspot, false));
@@ -183,7 +183,7 @@ public static class MAUSL
 		MAUDialogManager.Instance.ExecuteOnCurrentRowEnds(callback);
 	}
 
-	// Adds the texts of those rows after the current one, without running their methods
+	// It adds the texts of those rows after the current one, without running their methods.
 	public static void InsertRowsTextOnly(string screen, string hotspot, string subHotspot, string action, int[] rows)
 	{
 		List<MAUScriptRow> texts = MAUWorld.Instance.Script.GetScreen(screen).GetHotspot(hotspot).Rows;
@@ -194,7 +194,7 @@ public static class MAUSL
 		}));
 	}
 
-	// "Hotspot_Item" takes the item
+	// "Hotspot_Item" takes the item.
 	public static void GetItem(string hotspotItem)
 	{
 		MAUInventoryManager.Instance.TakeItem(hotspotItem.Substring(hotspotItem.LastIndexOf('_') + 1));
@@ -225,7 +225,7 @@ public static class MAUSL
 		player.Play(videoName, false, onFinished);
 	}
 
-	// The objects of the scene, active or not
+	// The objects of the scene are found whether they are active or not.
 	private static GameObject FindGameObject(string name)
 	{
 		return Resources.FindObjectsOfTypeAll<GameObject>().First(o => o.name == name);
@@ -246,13 +246,13 @@ public static class MAUSL
 		FindGameObject(objectName).GetComponent<Animator>().Play(state, (int) layer, normalizedTime);
 	}
 
-	// The scripts set bools only (type "B")
+	// The scripts set bools only (type "B").
 	public static void SetAnimParameter(string objectName, string parameter, string type, string value)
 	{
 		FindGameObject(objectName).GetComponent<Animator>().SetBool(parameter, bool.Parse(value));
 	}
 
-	// Ends when the character arrives
+	// It ends when the character arrives.
 	public static IEnumerator Character_Goto_Coroutine(string character, Transform target)
 	{
 		MAUCharacter walker = FindGameObject(character).GetComponent<MAUCharacter>();

@@ -8,9 +8,9 @@ public class MAUSceneSettings : MonoBehaviour
 {
 	public static MAUSceneSettings Instance { get; private set; }
 
-	// Its methods are called by name
+	// Its methods are called by name.
 	public MonoBehaviour script;
-	// One per player, by number from 1
+	// There is one per player, by number from 1.
 	public MAUCharacter[] players = new MAUCharacter[0];
 	public Transform[] entryPoints = new Transform[0];
 

@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// The script texts, read from a tab-separated file: a header "Screen Hotspot Key Code" followed by
-/// one column per language, then one row per line. Screen "General" holds the general strings by key,
-/// "Info" the info messages by hotspot (the message) and key (the input mode); any other screen
-/// holds rows by hotspot, and its sub-hotspots: a key with no row number names one, and its code
-/// "ShowInventory" says that the bar shows again after acting on it. "\n" in a text or code stands
-/// for a line break.
+/// The script texts, read from a tab-separated file: a header "Screen Hotspot Key Code"
+/// followed by one column per language, then one row per line. Screen "General" holds the
+/// general strings by key, "Info" the info messages by hotspot (the message) and key (the input
+/// mode); any other screen holds rows by hotspot, and its sub-hotspots: a key with no row number
+/// names one, and its code "ShowInventory" says that the bar shows again after acting on it. "\n"
+/// in a text or code stands for a line break.
 /// </summary>
 public class MAUScript
 {

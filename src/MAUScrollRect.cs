@@ -33,7 +33,7 @@ public class MAUScrollRect : ScrollRect
 			}
 		}
 
-		// A slot shows when it lies wholly inside the row's width
+		// A slot shows when it lies wholly inside the row's width.
 		float width = ((RectTransform) transform).rect.width;
 		int slots = (int) System.Math.Round((content.rect.width - 2f * margin) / itemWidth);
 		List<bool> now = new List<bool>();

@@ -13,7 +13,7 @@ public class MAUSoundController : MonoBehaviour
 
 	public IEnumerable<MAUChannel> Channels => channels;
 
-	// The zone whose reverb the channels take
+	// It holds the zone whose reverb the channels take.
 	public AudioReverbZone reverbZone;
 
 	public void Register(MAUChannel channel)

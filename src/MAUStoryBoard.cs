@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class MAUStoryBoard : MonoBehaviour
 {
-	// Set by the scene
+	// The elements are set by the scene.
 	public List<MAUStoryBoardElement> elements = new List<MAUStoryBoardElement>();
 	public MAUStoryBoardFrame frame;
 	public ScrollRect scroll;
@@ -76,7 +76,7 @@ public class MAUStoryBoard : MonoBehaviour
 		selectedElement = null;
 	}
 
-	// A click outside the open element closes it
+	// A click outside the open element closes it.
 	private bool OnClick(GameEvent gameEvent, object[] param)
 	{
 		if (selectedElement == null || locked)

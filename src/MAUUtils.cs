@@ -2,6 +2,6 @@ using UnityEngine;
 
 public static class MAUUtils
 {
-	// Where the last click that opened a viewport was made, in reference pixels
+	// It holds where the last click that opened a viewport was made, in reference pixels.
 	public static Vector2 LastClickPosition;
 }

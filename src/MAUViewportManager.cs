@@ -17,7 +17,7 @@ public class MAUViewportManager : MonoBehaviour
 
 	public bool HasViewportsOpened => opened.Count > 0;
 
-	// While true, a click doesn't close the current viewport
+	// While it is true, a click doesn't close the current viewport.
 	public bool AvoidCloseViewportWithClick { get; set; }
 
 	private void Awake()

@@ -15,16 +15,16 @@ public class MAUWorld : MonoBehaviour
 	public MAUSoundController SoundController;
 	public MAUVeil Veil;
 	public MAUInputMode InputMode;
-	// Input is ignored while true
+	// Input is ignored while it is true.
 	public bool LockInput;
-	// The number of the player in control, from 1
+	// It holds the number of the player in control, from 1.
 	public int CurrentPlayerControl = 1;
-	// Each player's own viewport, by number from 1
+	// These are each player's own viewports, by number from 1.
 	public MAUViewport3D[] PlayerViewports;
 	public MAUInventoryViewer InventoryViewer;
 
 	public MAUCharacter CurrentPlayer => MAUSceneSettings.Instance.players[CurrentPlayerControl - 1];
-	// The item chosen to use with a hotspot
+	// It holds the item chosen to use with a hotspot.
 	public MAUInventoryItem CurrentInventoryItem;
 
 	private Dictionary<string, MAUIncident> incidents = new Dictionary<string, MAUIncident>();
@@ -39,7 +39,8 @@ public class MAUWorld : MonoBehaviour
 		Script = MAUScript.Load(Resources.Load<TextAsset>("Script").text);
 		LanguageManager = new MAULanguageManager { CurrentLanguage = Script.Languages[0] };
 
-		// One incident per line: its name, then its states, the first being the initial one
+		// There is one incident per line: its name, then its states, the first being the
+		// initial one.
 		foreach (string line in Resources.Load<TextAsset>("Incidents").text.Split('\n'))
 		{
 			string[] parts = line.Trim().Split('\t');
@@ -74,7 +75,8 @@ public class MAUWorld : MonoBehaviour
 		Veil.gameObject.SetActive(true);
 	}
 
-	// Ends the run that is kept, with the world's objects, and loads the scene the game starts in
+	// It ends the run that is kept, with the world's objects, and loads the scene the game
+	// starts in.
 	public void GoToKickStart()
 	{
 		Destroy(gameObject);

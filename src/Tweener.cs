@@ -8,7 +8,7 @@ public abstract class Tweener : MonoBehaviour
 	private float duration;
 	private float elapsed;
 
-	// Starts from the current value; duration 0 sets the target at once
+	// It starts from the current value; a duration of 0 sets the target at once.
 	protected static Tweener Begin<T, TValue>(GameObject gameObject, float duration, TValue to) where T : Tweener<TValue>
 	{
 		T tween = gameObject.GetComponent<T>();

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class UIController : MonoBehaviour
 {
-	// Set by the scene: one font for each language
+	// The scene sets one font for each language.
 	public Dictionary<string, Font> languageFonts = new Dictionary<string, Font>();
 	public MAUDialogCanvasInfo dialogCanvasInfo;
 	public MAUMenuWindowManager MenuWindowManager;
@@ -17,7 +17,7 @@ public class UIController : MonoBehaviour
 
 	public bool IsStoryBoardOpened => StoryBoard != null && StoryBoard.gameObject.activeInHierarchy;
 
-	// The full-screen video that is playing, if any
+	// It holds the full-screen video that is playing, if any.
 	public string FullScreenVideo { get; set; }
 
 	public Font GetLanguageFont()
