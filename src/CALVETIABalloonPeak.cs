@@ -7,9 +7,9 @@ public class CALVETIABalloonPeak : MonoBehaviour
     public BallonPeakPosition position;
     private Image image;
 	// Use this for initialization
-	void Start ()
+	void Awake ()
     {
-        // Cached in Start, so Hide called earlier finds it null and logs an error.
+        // Cached in Awake, so Show and Hide work right after the object is created.
         image = GetComponent<Image>();
 	}
 

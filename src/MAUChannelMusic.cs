@@ -187,6 +187,10 @@ public class MAUChannelMusic : MAUChannel
 				backupTime = AudioSource.time;
 				FadeOut(0.0f);
 			}
+			else if (state == MAUChannelState.Waiting)
+			{
+				backupTime = waitingTime;
+			}
 			
 			state = MAUChannelState.Idle;
 			SaveChannelState();
@@ -209,6 +213,10 @@ public class MAUChannelMusic : MAUChannel
 				currentFragmentIndex = backupFragmentIndex;
 				Play(backupTime);
 				FadeIn();
+			}
+			else if (state == MAUChannelState.Waiting)
+			{
+				waitingTime = backupTime;
 			}
 			
 			backupState = null;

@@ -221,7 +221,7 @@ public class MAUStoryBoardElement : MonoBehaviour, IPointerEnterHandler, IPointe
 			aniShadow = new MAUAnimatedColor(aniShadow == null ? Color.clear : aniShadow.Value, storyBoard.shadowedElementsColor, time != -1 ? time : storyBoard.aniShadowTime);
 		}
 		else {
-			aniShadow = new MAUAnimatedColor(aniShadow == null ? storyBoard.shadowedElementsColor : aniShadow.Value, Color.clear, storyBoard.aniShadowTime);
+			aniShadow = new MAUAnimatedColor(aniShadow == null ? storyBoard.shadowedElementsColor : aniShadow.Value, Color.clear, time != -1 ? time : storyBoard.aniShadowTime);
 		}
 	}
 

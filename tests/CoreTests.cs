@@ -33,9 +33,10 @@ public class CoreTests
 	{
 		CALVETIABalloonPeak peak = GameHost.Build<CALVETIABalloonPeak>("Peak", p => p.position = position);
 		Image image = peak.GetComponent<Image>();
-		image.enabled = false;
 		image.rectTransform.anchoredPosition = new Vector2(7, 30);
-		Engine.RunFrame(GameHost.FrameTime);
+		// Before the peak's first frame
+		peak.Hide();
+		Assert.False(image.enabled);
 
 		peak.Show(200, 0.25f);
 		Assert.Equal(new Vector2(x, 30), image.rectTransform.anchoredPosition);
