@@ -1,13 +1,5 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
-using System.Xml.Serialization;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class M04 : MonoBehaviour
 {
@@ -16,9 +8,8 @@ public class M04 : MonoBehaviour
 		get
 		{
 			// Mirror opens cycle through the eight visions in m_johnsMirror: with 9 recorded opens
-			// the index is 9 % 8 = 1, "Mirror_TibetBald". The modulus must match the array length,
-			// or the lookup throws or skips entries.
-			return (int)(MAUSL.GetActivatedTimes("Mirror_OnOpen") % 8UL);
+			// the index is 9 % 8 = 1, "Mirror_TibetBald".
+			return (int)(MAUSL.GetActivatedTimes("Mirror_OnOpen") % (ulong)this.m_johnsMirror.Length);
 		}
 	}
 	/// <summary>
@@ -58,7 +49,7 @@ public class M04 : MonoBehaviour
 		MAUHotspotManager.Instance.OpenHotspot(this.m_currentJohn, true);
 		// The listener resets whichever player was chosen above, so currentPlayVideo must be
 		// assigned before this event can fire.
-		MAUMessaging.AddListener(GameEvent.ViewportCloseAnimationEnds, new MAUMessaging.Callback(this.OnViewportCloseAnimationEnds), true);
+		MAUMessaging.AddListener(GameEvent.ViewportCloseAnimationEnds, this.OnViewportCloseAnimationEnds, true);
 	}
 	/// <summary>
 	/// Returns false after every reset, the same value each time the close animation ends.
@@ -88,7 +79,6 @@ public class M04 : MonoBehaviour
 		{
 			MAUSavedGamesManager.Instance.AutoSaveSceneChanged();
 		}
-		yield break;
 	}
 	/// <summary>
 	/// Input stays locked and the cursor hidden for the whole exit. ExitBlock is turned off only
@@ -106,7 +96,6 @@ public class M04 : MonoBehaviour
 		yield return base.StartCoroutine(MAUSL.Character_Goto_Coroutine("John_Catacumbas", this.m_johnExitPoint));
 		MAUSL.EnableGameObject("ExitBlock");
 		MAUSL.OpenScene("M03_Well|1", false);
-		yield break;
 	}
 	public void M04_OnOpen()
 	{
@@ -303,8 +292,7 @@ public class M04 : MonoBehaviour
 		// Any of the listed items used on the drawer cycles the reply through a count of four: 0
 		// gives phrase 2, 1 gives 4, 2 gives 2 and 3 gives 6. For example, the fifth use has count
 		// 4, and 4 % 4 = 0 gives phrase 2.
-		Dictionary<string, int> dictionary;
-		ulong num = MAUSL.Item_GetUsedTimesWithMultiple("Table_Drawer", out dictionary, new string[]
+		ulong cyclePosition = MAUSL.Item_GetUsedTimesWithMultiple("Table_Drawer", out _, new string[]
 		{
 			"Laser",
 			"Lighter",
@@ -315,21 +303,21 @@ public class M04 : MonoBehaviour
 			"Torch",
 			"Letter"
 		}) % 4UL;
-		if (num == 0UL)
+		if (cyclePosition == 0UL)
 		{
 			MAUSL.KeepPhrase(new int[]
 			{
 				2
 			});
 		}
-		else if (num == 1UL)
+		else if (cyclePosition == 1UL)
 		{
 			MAUSL.KeepPhrase(new int[]
 			{
 				4
 			});
 		}
-		else if (num == 2UL)
+		else if (cyclePosition == 2UL)
 		{
 			MAUSL.KeepPhrase(new int[]
 			{
@@ -375,7 +363,7 @@ public class M04 : MonoBehaviour
 				this.y1Texture.SetActive(true);
 				// The texture is hidden again when the current dialogue row ends, so it shows only
 				// during that line.
-				MAUSL.ExecuteOnCurrentRowEnds(new MAUDialogManager.OnCurrentRowEndsType(this.DisableY1Texture));
+				MAUSL.ExecuteOnCurrentRowEnds(this.DisableY1Texture);
 			}
 		}
 		else
@@ -457,7 +445,7 @@ public class M04 : MonoBehaviour
 			return;
 		}
 		MAUWorld.Instance.UIController.ViewportUI.HotspotsController.Hide();
-		MAUSL.OverlapVideoInViewport("VM_LightCandles", MAUViewportManager.Instance.CurrentViewport, true, new MAUVideoPlayer.OnVideoFinished(this.OnVM_LightCandles_Ends));
+		MAUSL.OverlapVideoInViewport("VM_LightCandles", MAUViewportManager.Instance.CurrentViewport, true, this.OnVM_LightCandles_Ends);
 		MAUViewportManager.Instance.AvoidCloseViewportWithClick = true;
 		MAUWorld.Instance.LockInput = true;
 		MAUWorld.Instance.UIController.Cursor.HideAndLock(false);
@@ -492,7 +480,6 @@ public class M04 : MonoBehaviour
 		MAUSL.OpenHotspot("TriangleAmp", false);
 		yield return null;
 		MAUSL.UnlockInputAndShowCursor();
-		yield break;
 	}
 	public void M04_TriangleAmp_OnOpen()
 	{
@@ -567,7 +554,7 @@ public class M04 : MonoBehaviour
 	public void M04_TriangleAmp_OnOpen_MedallionJohn_1()
 	{
 		MAUWorld.Instance.UIController.ViewportUI.HotspotsController.Hide();
-		MAUSL.OverlapVideoInViewport("VM_MedallionColumnFail", MAUViewportManager.Instance.CurrentViewport, true, new MAUVideoPlayer.OnVideoFinished(this.OnVM_MedallionColumnFail_Ends));
+		MAUSL.OverlapVideoInViewport("VM_MedallionColumnFail", MAUViewportManager.Instance.CurrentViewport, true, this.OnVM_MedallionColumnFail_Ends);
 		MAUViewportManager.Instance.AvoidCloseViewportWithClick = true;
 		MAUSL.InsertRowsTextOnly("M04", "TriangleAmp", "OnOpen", "Enable", new int[]
 		{
@@ -637,7 +624,6 @@ public class M04 : MonoBehaviour
 		yield return new WaitForSeconds(2f);
 		MAUSL.OpenScene("N06_Cell_Chandelier|0", true);
 		MAUAchievementsManager.IncrementIncident("BLOCK_M_FINISHED", 1);
-		yield break;
 	}
 	public void M04_TriangleAmp_OnOpen_Lamp_4()
 	{
