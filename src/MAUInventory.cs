@@ -787,7 +787,7 @@ public class MAUInventory : MonoBehaviour
 			SetState(UIElementState.Showing);
 			ShowInventoryOnDialogEnds = false;
 
-			MAUHotspot currentHotspot = (MAUHotspot)MAUHotspotManager.Instance.currentSubHotspot;
+			MAUHotspot currentHotspot = MAUHotspotManager.Instance.currentSubHotspot;
 			if (PlayerNumber == MAUWorld.Instance.CurrentPlayerControl && currentHotspot != null
 				&& !currentHotspot.gameObject.name.ToLower().Contains("onopen")
 				&& currentHotspot.ShowInventory)

@@ -29,7 +29,7 @@ public class MAUPlaySoundRandomFSM : StateMachineBehaviour
 	{
 		if (m_trigger == Trigger.OnEnter)
 		{
-			m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[(int) UnityEngine.Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
+			m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[UnityEngine.Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
 		} 
 	}
 	
@@ -38,7 +38,7 @@ public class MAUPlaySoundRandomFSM : StateMachineBehaviour
 	{
 		if (m_trigger == Trigger.OnExit)
 		{
-			m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[(int) UnityEngine.Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
+			m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[UnityEngine.Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
 		}
 		else if (m_cacheChannel != null) 
 		{
@@ -60,7 +60,7 @@ public class MAUPlaySoundRandomFSM : StateMachineBehaviour
 			{
 				m_targetTime = UnityEngine.Random.Range(m_randomMinTime, m_randomMaxTime);
 				m_timer = 0.0f;
-				m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[(int) Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
+				m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
 			}
 			else
 			{
@@ -75,7 +75,7 @@ public class MAUPlaySoundRandomFSM : StateMachineBehaviour
 		if (m_trigger == Trigger.OnMove)
 		{
 			// Fires on every move call, with no check that the previous sound has ended.
-			m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[(int) Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
+			m_cacheChannel = MAUSL.PlaySoundOnce(m_type, m_soundNames[Random.Range(0, m_soundNames.Count)], false, 0.0f, m_volume);
 		}
 		
 		if(m_cacheChannel != null)

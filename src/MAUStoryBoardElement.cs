@@ -127,23 +127,23 @@ public class MAUStoryBoardElement : MonoBehaviour, IPointerEnterHandler, IPointe
 		// Ceiling division of elements by columns. For example, 10 elements in 4 columns gives 2 +
 		// 1 = 3 rows.
 		int numRows = storyBoard.TotalElements / storyBoard.totalColumns + ((storyBoard.TotalElements % storyBoard.totalColumns == 0) ? 0 : 1);
-		int ueNumber;
+		int fadeInOrder;
 
 		// With more rows than columns, numbering starts at row numRows - totalColumns, so that
 		// row's first cell gets delay 0.
 		if (numRows > storyBoard.totalColumns) {
-			ueNumber = ((currentRow - (numRows - storyBoard.totalColumns)) * storyBoard.totalColumns) + currentColumn;
+			fadeInOrder = ((currentRow - (numRows - storyBoard.totalColumns)) * storyBoard.totalColumns) + currentColumn;
 		}
 		else {
-			ueNumber = (currentRow * storyBoard.totalColumns) + currentColumn;
+			fadeInOrder = (currentRow * storyBoard.totalColumns) + currentColumn;
 		}
 
-		// Only the last totalColumns rows fade in staggered, ueNumber / 8 seconds apart (number 5
+		// Only the last totalColumns rows fade in staggered, an eighth of a second apart (number 5
 		// waits 0.625 s). Earlier rows appear at once.
 		if (currentRow >= numRows - storyBoard.totalColumns) {
 			// Invoke looks the method up by name, so renaming FadeIn silently stops the delayed
 			// fade.
-			Invoke("FadeIn", ueNumber / 8f);
+			Invoke("FadeIn", fadeInOrder / 8f);
 		}
 		else {
 			FadeIn();
